@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class DebugInput : MonoBehaviour
+{
+    private void Start()
+    {
+        this.m_input.isSelected = true;
+    }
+
+    private void Update()
+    {
+    }
+
+    public UIInput m_input;
+}

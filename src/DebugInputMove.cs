@@ -1,0 +1,49 @@
+using UnityEngine;
+
+public class DebugInputMove : MonoBehaviour
+{
+    private void Awake()
+    {
+        CmnConfig.GetInstance();
+    }
+
+    private void OnCollisionEnter(Collision col)
+    {
+        Log.Info("Enter");
+    }
+
+    private void OnCollisionExit(Collision col)
+    {
+        Log.Info("Exit");
+    }
+
+    private void OnTriggerEnter(Collider col)
+    {
+        Log.Info("Trigger");
+    }
+
+    private void Start()
+    {
+        this.m_initialPos = base.transform.localPosition;
+    }
+
+    private void Update()
+    {
+        Vector3 vector = Vector3.zero;
+        vector.x = Input.GetAxis("Horizontal") * this.SPEED;
+        vector.z = Input.GetAxis("Vertical") * this.SPEED;
+        if (CmnInput.GetButtonDown(CmnInput.BUTTON.DECIDE))
+        {
+            vector.y = this.SPEED;
+        }
+        base.transform.Translate(vector.x, vector.y, vector.z);
+        if (Input.GetKeyDown(KeyCode.R))
+        {
+            base.transform.localPosition = this.m_initialPos;
+        }
+    }
+
+    public float SPEED = 0.1f;
+
+    private Vector3 m_initialPos = Vector3.zero;
+}
