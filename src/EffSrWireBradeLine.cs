@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public class EffSrWireBradeLine : Base
+public class EffSrWireBradeLine : CmnBase
 {
 	public LineRenderer m_lineRender;
 

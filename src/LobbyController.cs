@@ -639,7 +639,7 @@ public class LobbyController : CmnBase
         }
     }
 
-    private const string VERCHECK_SERVER_URL = "http://www.lobby-server.example/~lobby/isVcState.html";
+    private static readonly string VERCHECK_SERVER_URL = System.Environment.GetEnvironmentVariable("VERCHECK_SERVER_URL") ?? "http://www.lobby-server.example/~lobby/isVcState.html";
     private bool m_isRequesting = false;
     private float m_responceTime = 0.0f;
     private bool m_isServerError = false;

@@ -162,7 +162,7 @@ public class LobbyInput : LobbyBtn
         Log.Info("Send Message Complete");
     }
 
-    private readonly string TWITTER_SERVER_OPINION = "http://203.0.113.10:8080/ISChatServer/lobbyNotice";
+    private readonly string TWITTER_SERVER_OPINION = System.Environment.GetEnvironmentVariable("TWITTER_SERVER_OPINION") ?? "http://203.0.113.10:8080/ISChatServer/lobbyNotice";
 
     IEnumerator RequestSendTwitter()
     {

@@ -60,7 +60,7 @@ public class MenuInputSerial : CmnBase {
 	}
 	
 	// シリアル認証.
-	readonly string	SERIAL_SERVER_URL = "https://serial-auth.example/api/is/auth.php";
+	readonly string	SERIAL_SERVER_URL = System.Environment.GetEnvironmentVariable( "SERIAL_SERVER_URL" ) ?? "https://serial-auth.example/api/is/auth.php";
 	readonly float	TIME_OUT = 30f;
 	private float	m_requestTime;	// リクエスト経過時間.
 

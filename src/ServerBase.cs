@@ -13,7 +13,7 @@ public class JsonBase
 
 public abstract class ServerBase
 {
-    private const string SERVER_URL = "http://203.0.113.10/cf_server/";
+    private static readonly string SERVER_URL = System.Environment.GetEnvironmentVariable("SERVER_URL") ?? "http://203.0.113.10/cf_server/";
     public const int GAME_ID = 1;
     public const int RES_CODE_SUCCESS = 0;
     public const int RES_CODE_ERROR = -1;

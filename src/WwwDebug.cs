@@ -7,7 +7,7 @@ using System.Collections;
 
 public class WwwDebug : CmnBase
 {
-	private readonly string LOBBY_SERVER_URL		= "http://203.0.113.10:8080/ISChatServer/chatRoomGetMessageList";
+	private readonly string LOBBY_SERVER_URL		= System.Environment.GetEnvironmentVariable("LOBBY_SERVER_URL") ?? "http://203.0.113.10:8080/ISChatServer/chatRoomGetMessageList";
 
 	private float m_requestTime;
 

@@ -1,0 +1,105 @@
+// The start: plays Unity's part. It registers the scenes and prefabs, loads the first scene, runs frames and
+// reads typed commands: wait N, key NAME, hold NAME N, type TEXT, show, quit.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using UnityEngine;
+
+public static class Host
+{
+	public static void Register() {
+		Engine.RegisterScene( "Menu", MenuScene.Load );
+		Engine.RegisterPrefab( "MenuSubCursor", MenuScene.SubCursor );
+	}
+
+	/// <summary>a fresh engine with the first scene loaded, as Unity starts the game</summary>
+	public static void Boot() {
+		Engine.Reset();
+		Register();
+		Engine.LoadScene( "Menu" );
+	}
+
+	public static void Frames( int n ) {
+		for ( int i = 0; i < n && !Engine.isQuit; i++ ) Engine.Frame();
+	}
+
+	/// <summary>runs one typed command; false when play should end</summary>
+	public static bool Execute( string line ) {
+		string[] words = line.Trim().Split( ' ', 2, StringSplitOptions.RemoveEmptyEntries );
+		if ( words.Length == 0 || words[ 0 ].StartsWith( "#" ) ) return !Engine.isQuit;
+		string arg = words.Length > 1 ? words[ 1 ] : "";
+		switch ( words[ 0 ] ) {
+		case "wait":
+			Frames( int.Parse( arg ) );
+			break;
+		case "key":
+			Input.Press( Input.Parse( arg ) );
+			Frames( 1 );
+			break;
+		case "hold": {
+				string[] a = arg.Split( ' ' );
+				int n = int.Parse( a[ 1 ] );
+				Input.Press( Input.Parse( a[ 0 ] ), n );
+				Frames( n );
+			}
+			break;
+		case "type":
+			foreach ( char c in arg ) {
+				foreach ( UIInput input in UnityEngine.Object.FindObjectsOfType<UIInput>( false ) ) input.Type( c.ToString() );
+				if ( char.IsLetterOrDigit( c ) ) Input.Press( Input.Parse( char.ToLowerInvariant( c ).ToString() ) );
+				Frames( 1 );
+			}
+			break;
+		case "show":
+			Engine.log.Write( Show() );
+			break;
+		case "quit":
+			return false;
+		default:
+			Engine.log.WriteLine( "unknown command: " + line.Trim() + " (wait N, key NAME, hold NAME N, type TEXT, show, quit)" );
+			break;
+		}
+		return !Engine.isQuit;
+	}
+
+	public static void Run( TextReader input ) {
+		string line;
+		while ( ( line = input.ReadLine() ) != null ) {
+			try {
+				if ( !Execute( line ) ) break;
+			} catch ( ArgumentException ex ) {
+				Engine.log.WriteLine( "bad command: " + ex.Message );
+			} catch ( FormatException ex ) {
+				Engine.log.WriteLine( "bad command: " + ex.Message );
+			}
+		}
+	}
+
+	/// <summary>what the screen would show: every active object that draws, with its label text or sprite name</summary>
+	public static string Show() {
+		StringBuilder sb = new StringBuilder( "--- " + Engine.sceneName + " frame " + Engine.frameCount + "\n" );
+		foreach ( GameObject go in Engine.Objects() ) {
+			if ( !go.activeInHierarchy ) continue;
+			foreach ( UIWidget w in go.GetComponents<UIWidget>() ) {
+				string what = w is UILabel l ? "label \"" + l.text + "\"" : w is UISprite s ? "sprite " + s.spriteName
+					: w is UITexture t ? "texture " + ( t.mainTexture != null ? t.mainTexture.name : "" ) : w.GetType().Name;
+				if ( w.alpha < 0.995f ) what += " (alpha " + w.alpha.ToString( "0.00" ) + ")";
+				sb.Append( Path( go.transform ) ).Append( " : " ).Append( what ).Append( '\n' );
+			}
+		}
+		return sb.ToString();
+	}
+
+	static string Path( Transform t ) { return t.parent == null ? t.name : Path( t.parent ) + "/" + t.name; }
+}
+
+public static class Program
+{
+	public static int Main( string[] args ) {
+		Host.Boot();
+		Host.Run( Console.In );
+		Engine.log.Flush();
+		return 0;
+	}
+}

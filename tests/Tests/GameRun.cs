@@ -1,0 +1,37 @@
+// Test helper: a run of the game on the engine stand-in, with its own save folder and log.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior( DisableTestParallelization = true )]
+
+public class GameRun : IDisposable
+{
+	public readonly StringWriter log = new StringWriter();
+	public readonly string saveDir = Path.Combine( Path.GetTempPath(), "arena-test-" + Guid.NewGuid().ToString( "N" ) );
+
+	public GameRun() {
+		Environment.SetEnvironmentVariable( "GAME_SAVE_DIR", saveDir );
+		Engine.log = log;
+	}
+
+	/// <summary>starts as play does, at the logo</summary>
+	public GameRun Boot() { Host.Boot(); return this; }
+	/// <summary>starts at the main menu, behind the serial check</summary>
+	public GameRun BootMenu() { Harness.Boot(); return this; }
+
+	public GameRun Run( params string[] commands ) {
+		foreach ( string c in commands ) Host.Execute( c );
+		return this;
+	}
+	public string Show() { return Host.Show(); }
+	public static CmnConfig config { get { return CmnConfig.GetInstance(); } }
+
+	public void Dispose() {
+		Engine.Reset();
+		Engine.log = Console.Out;
+		Environment.SetEnvironmentVariable( "GAME_SAVE_DIR", null );
+		if ( Directory.Exists( saveDir ) ) Directory.Delete( saveDir, true );
+	}
+}
