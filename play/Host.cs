@@ -11,6 +11,10 @@ public static class Host
 	public static void Register() {
 		Engine.RegisterScene( "Menu", MenuScene.Load );
 		Engine.RegisterPrefab( "MenuSubCursor", MenuScene.SubCursor );
+		Engine.RegisterPrefab( "MenuOptCursor", MenuScene.OptCursor );
+		Engine.RegisterPrefab( "MenuOptReturn", MenuScene.OptReturn );
+		Engine.RegisterPrefab( "MenuTrophyCursor", MenuScene.TrophyCursor );
+		Engine.RegisterPrefab( "MenuReplayCursor", MenuScene.ReplayCursor );
 	}
 
 	/// <summary>a fresh engine with the first scene loaded, as Unity starts the game</summary>

@@ -126,4 +126,45 @@ public static class MenuScene
 		c.m_effName = Sprite( "EffName", c.m_goEff.transform, "" );
 		return c.gameObject;
 	}
+
+	/// <summary>an option entry: frame, title, value and the two arrows with their clips</summary>
+	public static GameObject OptCursor() {
+		MenuOptCursor c = Add<MenuOptCursor>( "MenuOptCursor" );
+		c.m_frame = Sprite( "Frame", c.transform, "MenuOptCursorOff" );
+		c.m_title = Sprite( "Title", c.transform, "" );
+		c.m_item = Sprite( "Item", c.transform, "" );
+		c.m_arrowR = Sprite( "ArrowR", c.transform, "MenuOptArrowRightOff" );
+		Clips( c.m_arrowR.gameObject, false, "MenuOptArrowR", 0.5f )[ "MenuOptArrowR" ].wrapMode = WrapMode.Loop;
+		c.m_arrowL = Sprite( "ArrowL", c.transform, "MenuOptArrowLeftOff" );
+		Clips( c.m_arrowL.gameObject, false, "MenuOptArrowL", 0.5f )[ "MenuOptArrowL" ].wrapMode = WrapMode.Loop;
+		return c.gameObject;
+	}
+
+	/// <summary>the option page's return entry: a cursor with a frame only</summary>
+	public static GameObject OptReturn() {
+		MenuOptCursor c = Add<MenuOptCursor>( "MenuOptReturn" );
+		c.m_frame = Sprite( "Frame", c.transform, "MenuOptReturnOff" );
+		return c.gameObject;
+	}
+
+	public static GameObject TrophyCursor() {
+		MenuTrophyCursor c = Add<MenuTrophyCursor>( "MenuTrophyCursor" );
+		c.m_goIcon = Sprite( "Icon", c.transform, "MenuTrophyIcon" ).gameObject;
+		c.m_goCover = Sprite( "Cover", c.transform, "MenuTrophyCover", false ).gameObject;
+		c.m_title = Sprite( "Title", c.transform, "" );
+		c.m_info = Sprite( "Info", c.transform, "" );
+		return c.gameObject;
+	}
+
+	public static GameObject ReplayCursor() {
+		MenuReplayCursor c = Add<MenuReplayCursor>( "MenuReplayCursor" );
+		c.m_frame = Sprite( "Frame", c.transform, "" );
+		c.m_mode = Sprite( "Mode", c.transform, "" );
+		c.m_charaPlayer = Sprite( "CharaPlayer", c.transform, "" );
+		c.m_charaEnemy = Sprite( "CharaEnemy", c.transform, "" );
+		c.m_namePlayer = Label( "NamePlayer", c.transform );
+		c.m_date = Label( "Date", c.transform );
+		c.m_goCover = Sprite( "Cover", c.transform, "MenuReplayCover", false ).gameObject;
+		return c.gameObject;
+	}
 }

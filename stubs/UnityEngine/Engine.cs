@@ -103,15 +103,16 @@ namespace UnityEngine
 					Call( mb, "Start" );
 				}
 			}
-			foreach ( MonoBehaviour mb in Behaviours() ) {
-				if ( mb.m_started && Alive( mb ) ) Call( mb, "Update" );
+			// scripts enabled during the Update pass get their first Update next frame
+			foreach ( MonoBehaviour mb in Behaviours().FindAll( b => b.m_started && Alive( b ) ) ) {
+				if ( Alive( mb ) ) Call( mb, "Update" );
 			}
 			StepCoroutines();
 			Animation.TickAll();
 			AudioSource.TickAll();
 			Updating?.Invoke();
-			foreach ( MonoBehaviour mb in Behaviours() ) {
-				if ( mb.m_started && Alive( mb ) ) Call( mb, "LateUpdate" );
+			foreach ( MonoBehaviour mb in Behaviours().FindAll( b => b.m_started && Alive( b ) ) ) {
+				if ( Alive( mb ) ) Call( mb, "LateUpdate" );
 			}
 			FlushDestroy();
 			FlushLoads();
