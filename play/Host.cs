@@ -10,6 +10,16 @@ public static class Host
 {
 	public static void Register() {
 		Engine.RegisterScene( "Menu", MenuScene.Load );
+		Engine.RegisterScene( "Battle", BattleScene.Load );
+		Engine.RegisterScene( "CharaSelect", BattleScene.CharaSelect );
+		Engine.RegisterScene( "Versus", BattleScene.Versus );
+		Engine.RegisterScene( "Warning", BattleScene.Warning );
+		Engine.RegisterScene( "stageA_sun_pbr", BattleScene.Stage );
+		Engine.RegisterScene( "stageB_red_pbr", BattleScene.Stage );
+		Engine.RegisterScene( "stageC_night_pbr", BattleScene.Stage );
+		Engine.RegisterScene( "Switch", BattleScene.Switch );
+		Engine.RegisterScene( "Ending", BattleScene.Ending );
+		Prefabs.Register();
 		Engine.RegisterPrefab( "MenuSubCursor", MenuScene.SubCursor );
 		Engine.RegisterPrefab( "MenuOptCursor", MenuScene.OptCursor );
 		Engine.RegisterPrefab( "MenuOptReturn", MenuScene.OptReturn );

@@ -42,7 +42,7 @@ public class SoundManager : MonoSingleton<SoundManager> {
 	private List<Source>								m_sources	= new List<Source>();
 	private Source										m_bgm;
 	private SoundTbl.BGM								m_bgmType	= SoundTbl.BGM.MAX;
-	private Source[]									m_voices	= new Source[ CmnConfig.PLAYER_MAX ];
+	private Dictionary<int, Source>						m_voices	= new Dictionary<int, Source>();	// ユーザーIDごと
 
 	// ========================================
 	//	プロパティ
@@ -149,7 +149,8 @@ public class SoundManager : MonoSingleton<SoundManager> {
 		if( chara == null || _voice >= SoundTbl.VOICE_TYPE.SE_DASH ) return;
 		string[] voices = chara.voices[ ( int )_voice ];
 		if( voices == null || voices.Length == 0 ) return;
-		if( m_voices[ _userId ] != null ) m_voices[ _userId ].audio.Stop();
+		Source playing;
+		if( m_voices.TryGetValue( _userId, out playing ) && playing.audio != null ) playing.audio.Stop();
 		m_voices[ _userId ] = PlaySource( KEY_VOICE + _userId, SoundTbl.VOL_VOICE, voices[ Random.Range( 0, voices.Length ) ], 1f, 1f, false, PlayMode.Normal, 0f );
 	}
 	// キャラごとのSE

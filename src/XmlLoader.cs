@@ -1,7 +1,7 @@
 //=============================================================================
 //
 //	Spec XML の読み込み : Resources のテキストアセットから行とキーの値を取り出す
-//		<specs><row><name>...</name><key>value</key>...</row>...</specs>
+//		<Specs><row name="..." key="value" ... />...</Specs>  (属性、または子要素)
 //
 //=============================================================================
 
@@ -25,6 +25,9 @@ public class XmlLoader {
 		foreach( XmlNode row in doc.DocumentElement.ChildNodes ){
 			if( row.NodeType != XmlNodeType.Element ) continue;
 			Dictionary<string, string> values = new Dictionary<string, string>();
+			foreach( XmlAttribute attr in row.Attributes ){
+				values[ attr.Name ] = attr.Value;
+			}
 			foreach( XmlNode node in row.ChildNodes ){
 				if( node.NodeType == XmlNodeType.Element ) values[ node.Name ] = node.InnerText.Trim();
 			}

@@ -16,6 +16,8 @@ namespace UnityEngine
 		public float speed = 1f;
 		public WrapMode wrapMode = WrapMode.Default;
 		public bool enabled;
+		/// <summary>the clip animates its object's active state off at its end</summary>
+		internal bool deactivateAtEnd;
 	}
 
 	public class Animation : Behaviour, IEnumerable
@@ -28,6 +30,12 @@ namespace UnityEngine
 		public Animation AddClip( string name, float length ) {
 			m_states.Add( new AnimationState { name = name, length = length } );
 			if ( clip == null ) clip = name;
+			return this;
+		}
+
+		/// <summary>host side: the clip hides its object when it ends, as a clip keyed on the active state does</summary>
+		public Animation DeactivateAtEnd( string name ) {
+			this[ name ].deactivateAtEnd = true;
 			return this;
 		}
 
@@ -61,6 +69,7 @@ namespace UnityEngine
 				if ( s.time >= s.length && ( s.wrapMode == WrapMode.Default || s.wrapMode == WrapMode.Once ) ) {
 					s.enabled = false;
 					s.time = 0f;
+					if ( s.deactivateAtEnd ) gameObject.SetActive( false );
 				}
 			}
 		}
@@ -68,7 +77,7 @@ namespace UnityEngine
 		internal override void CopyFrom( Component src, Dictionary<object, object> map ) {
 			base.CopyFrom( src, map );
 			foreach ( AnimationState s in ( ( Animation )src ).m_states ) {
-				m_states.Add( new AnimationState { name = s.name, length = s.length, speed = s.speed, wrapMode = s.wrapMode } );
+				m_states.Add( new AnimationState { name = s.name, length = s.length, speed = s.speed, wrapMode = s.wrapMode, deactivateAtEnd = s.deactivateAtEnd } );
 			}
 		}
 
