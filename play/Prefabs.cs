@@ -62,8 +62,7 @@ public static class Prefabs
 		GameObject hit = Go( "HitCollider", root.transform );
 		hit.tag = "Actor";
 		SphereCollider col = hit.AddComponent<SphereCollider>();
-		col.center = new Vector3( 0f, 1f, 0f );
-		col.radius = 1f;
+		col.radius = 1.2f;
 		hit.AddComponent<ChildColliderTrigger>();
 		return root;
 	}

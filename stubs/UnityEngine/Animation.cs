@@ -95,12 +95,23 @@ namespace UnityEngine
 		public bool enabled = true;
 		/// <summary>world-space closest point test used by the ray casts</summary>
 		internal virtual bool Raycast( Vector3 origin, Vector3 dir, float maxDistance, out RaycastHit hit ) { hit = default( RaycastHit ); return false; }
+		/// <summary>world-space axis-aligned bounds: centre and half extents</summary>
+		internal virtual void Bounds( out Vector3 center, out Vector3 extents ) { center = transform.position; extents = Vector3.zero; }
+		internal virtual float Radius { get { return -1f; } }
 	}
 
 	public class SphereCollider : Collider
 	{
 		public Vector3 center;
 		public float radius = 0.5f;
+		internal override float Radius {
+			get { Vector3 s = transform.lossyScale; return radius * Math.Max( Math.Abs( s.x ), Math.Max( Math.Abs( s.y ), Math.Abs( s.z ) ) ); }
+		}
+		internal override void Bounds( out Vector3 c, out Vector3 extents ) {
+			c = transform.TransformPoint( center );
+			float r = Radius;
+			extents = new Vector3( r, r, r );
+		}
 		internal override bool Raycast( Vector3 origin, Vector3 dir, float maxDistance, out RaycastHit hit ) {
 			hit = default( RaycastHit );
 			Vector3 c = transform.TransformPoint( center );
@@ -122,6 +133,11 @@ namespace UnityEngine
 	{
 		public Vector3 center;
 		public Vector3 size = Vector3.one;
+		internal override void Bounds( out Vector3 c, out Vector3 extents ) {
+			c = transform.TransformPoint( center );
+			Vector3 s = Vector3.Scale( transform.lossyScale, size ) * 0.5f;
+			extents = new Vector3( Math.Abs( s.x ), Math.Abs( s.y ), Math.Abs( s.z ) );
+		}
 		internal override bool Raycast( Vector3 origin, Vector3 dir, float maxDistance, out RaycastHit hit ) {
 			hit = default( RaycastHit );
 			Vector3 c = transform.TransformPoint( center ), s = Vector3.Scale( transform.lossyScale, size ) * 0.5f;
@@ -168,6 +184,53 @@ namespace UnityEngine
 
 	public static class Physics
 	{
+		static HashSet<long> s_contacts = new HashSet<long>();
+		static long Key( Collider a, Collider b ) { return ( ( long )a.GetHashCode() << 32 ) ^ ( uint )b.GetHashCode(); }
+
+		static bool Overlap( Collider a, Collider b ) {
+			a.Bounds( out Vector3 ca, out Vector3 ea );
+			b.Bounds( out Vector3 cb, out Vector3 eb );
+			if ( a.Radius >= 0f && b.Radius >= 0f ) return ( ca - cb ).magnitude <= a.Radius + b.Radius;
+			if ( a.Radius >= 0f || b.Radius >= 0f ) {
+				// sphere against box: the box's closest point to the sphere's centre
+				Vector3 sc = a.Radius >= 0f ? ca : cb, bc = a.Radius >= 0f ? cb : ca, be = a.Radius >= 0f ? eb : ea;
+				float r = Math.Max( a.Radius, b.Radius );
+				Vector3 p = new Vector3( Mathf.Clamp( sc.x, bc.x - be.x, bc.x + be.x ), Mathf.Clamp( sc.y, bc.y - be.y, bc.y + be.y ), Mathf.Clamp( sc.z, bc.z - be.z, bc.z + be.z ) );
+				return ( p - sc ).magnitude <= r;
+			}
+			return Math.Abs( ca.x - cb.x ) <= ea.x + eb.x && Math.Abs( ca.y - cb.y ) <= ea.y + eb.y && Math.Abs( ca.z - cb.z ) <= ea.z + eb.z;
+		}
+
+		static bool HasRigidbody( Collider c ) {
+			for ( Transform t = c.transform; t != null; t = t.parent ) { if ( t.GetComponent<Rigidbody>() != null ) return true; }
+			return false;
+		}
+
+		/// <summary>one physics step: trigger messages between overlapping colliders, where one is a trigger and one side has a rigidbody</summary>
+		internal static void Step() {
+			List<Collider> all = new List<Collider>();
+			foreach ( GameObject go in Engine.Objects() ) {
+				if ( !go.activeInHierarchy ) continue;
+				foreach ( Collider c in go.GetComponents<Collider>() ) { if ( c.enabled ) all.Add( c ); }
+			}
+			HashSet<long> contacts = new HashSet<long>();
+			for ( int i = 0; i < all.Count; i++ ) {
+				for ( int j = i + 1; j < all.Count; j++ ) {
+					Collider a = all[ i ], b = all[ j ];
+					if ( !a.isTrigger && !b.isTrigger ) continue;
+					if ( a.transform.root == b.transform.root && a.gameObject == b.gameObject ) continue;
+					if ( !HasRigidbody( a ) && !HasRigidbody( b ) ) continue;
+					if ( !Overlap( a, b ) ) continue;
+					long key = Key( a, b );
+					contacts.Add( key );
+					string message = s_contacts.Contains( key ) ? "OnTriggerStay" : "OnTriggerEnter";
+					if ( !a.m_destroyed && a.gameObject.activeInHierarchy && !b.m_destroyed ) Engine.SendMessage( a.gameObject, message, b );
+					if ( !b.m_destroyed && b.gameObject.activeInHierarchy && !a.m_destroyed ) Engine.SendMessage( b.gameObject, message, a );
+				}
+			}
+			s_contacts = contacts;
+		}
+
 		public static RaycastHit[] RaycastAll( Vector3 origin, Vector3 direction, float maxDistance ) {
 			List<RaycastHit> hits = new List<RaycastHit>();
 			Vector3 dir = direction.normalized;

@@ -103,6 +103,7 @@ namespace UnityEngine
 					Call( mb, "Start" );
 				}
 			}
+			Physics.Step();
 			// scripts enabled during the Update pass get their first Update next frame
 			foreach ( MonoBehaviour mb in Behaviours().FindAll( b => b.m_started && Alive( b ) ) ) {
 				if ( Alive( mb ) ) Call( mb, "Update" );
