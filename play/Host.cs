@@ -90,11 +90,12 @@ public static class Host
 		}
 	}
 
-	/// <summary>what the screen would show: every active object that draws, with its label text or sprite name</summary>
+	/// <summary>what the screen would show: every active object that draws and is not scaled to nothing, with its label text or sprite name</summary>
 	public static string Show() {
 		StringBuilder sb = new StringBuilder( "--- " + Engine.sceneName + " frame " + Engine.frameCount + "\n" );
 		foreach ( GameObject go in Engine.Objects() ) {
-			if ( !go.activeInHierarchy ) continue;
+			Vector3 scale = go.transform.lossyScale;
+			if ( !go.activeInHierarchy || Mathf.Abs( scale.x ) < 0.001f || Mathf.Abs( scale.y ) < 0.001f ) continue;
 			foreach ( UIWidget w in go.GetComponents<UIWidget>() ) {
 				string what = w is UILabel l ? "label \"" + l.text + "\"" : w is UISprite s ? "sprite " + s.spriteName
 					: w is UITexture t ? "texture " + ( t.mainTexture != null ? t.mainTexture.name : "" ) : w.GetType().Name;

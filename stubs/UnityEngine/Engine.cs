@@ -424,7 +424,7 @@ namespace UnityEngine
 
 		/// <summary>is the field serialized, as Unity copies it on Instantiate</summary>
 		internal static bool IsSerialized( FieldInfo f ) {
-			if ( f.IsStatic || f.IsInitOnly || f.IsNotSerialized || f.IsLiteral ) return false;
+			if ( f.IsStatic || f.IsInitOnly || f.IsLiteral || ( f.Attributes & FieldAttributes.NotSerialized ) != 0 ) return false;
 			return f.IsPublic || f.IsDefined( typeof( SerializeField ), false );
 		}
 
