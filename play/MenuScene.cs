@@ -10,8 +10,10 @@ public static class MenuScene
 		Transform t = w.transform;
 		Sprite( "Frame", t, "CmnWindowFrame" );
 		w.m_goBtnOk = Sprite( "BtnOk", t, "CmnWindowBtnOk" ).gameObject;
+		w.m_goBtnOk.AddComponent<CmnSwitchLanguage>();
 		w.m_goBtnOkEff = Sprite( "BtnOkEff", w.m_goBtnOk.transform, "CmnWindowBtnEff" ).gameObject;
 		w.m_goBtnCancel = Sprite( "BtnCancel", t, "CmnWindowBtnCancel" ).gameObject;
+		w.m_goBtnCancel.AddComponent<CmnSwitchLanguage>();
 		w.m_goBtnCancelEff = Sprite( "BtnCancelEff", w.m_goBtnCancel.transform, "CmnWindowBtnEff" ).gameObject;
 		w.m_goBtnCenterOk = Sprite( "BtnCenterOk", t, "CmnWindowBtnOk" ).gameObject;
 		w.m_goBtnCenterCancel = Sprite( "BtnCenterCancel", t, "CmnWindowBtnCancel" ).gameObject;
@@ -32,7 +34,9 @@ public static class MenuScene
 		mc.m_title = Add<MenuTitle>( "MenuTitle", ui, false );
 		Transform title = mc.m_title.transform;
 		Add<UITexture>( "Bg", title );
-		Sprite( "PressKey", title, "MenuTitlePressKey" ).gameObject.AddComponent<TweenAlpha>().enabled = false;
+		GameObject pressKey = Sprite( "PressKey", title, "MenuTitlePressKey" ).gameObject;
+		pressKey.AddComponent<TweenAlpha>().enabled = false;
+		pressKey.AddComponent<CmnSwitchLanguage>();
 		GameObject version = Go( "Version", title );
 		mc.m_title.m_lblVersion = Label( "VersionLabel", version.transform );
 		MenuInputSerial serial = Add<MenuInputSerial>( "MenuInputSerial", title );
@@ -42,6 +46,7 @@ public static class MenuScene
 		serial.m_labelList = new System.Collections.Generic.List<UILabel>();
 		for ( int i = 0; i < 4; i++ ) serial.m_labelList.Add( Label( "Label" + i, serial.m_goFrame.transform ) );
 		serial.m_goBtn = Sprite( "Btn", serial.transform, "MenuSerialBtnDecide" ).gameObject;
+		serial.m_goBtn.AddComponent<CmnSwitchLanguage>();
 		serial.m_goConnect = Sprite( "Connect", serial.transform, "MenuSerialConnect" ).gameObject;
 
 		// background, character and info texts
