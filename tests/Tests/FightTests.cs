@@ -5,7 +5,7 @@ using Xunit;
 public class FightTests
 {
 	// a practice battle with the debug menu's still rival (VS MOCK), both Ichika, at the start of the fight
-	static GameRun MockBattle( GameRun run ) {
+	public static GameRun MockBattle( GameRun run ) {
 		run.BootMenu();
 		Engine.LoadScene( "Battle" );
 		run.Run( "wait 5", "key DownArrow", "wait 5", "key Return", "wait 150", "key Return", "wait 30", "key Return", "wait 420" );
@@ -15,12 +15,12 @@ public class FightTests
 	static ActorController Actor( int userId ) {
 		return GameObject.FindGameObjectsWithTag( "Player" ).Select( p => p.GetComponent<ActorController>() ).Single( a => a.userId == userId );
 	}
-	static ActorController player { get { return Actor( 1 ); } }
-	static ActorController rival { get { return Actor( 2 ); } }
+	public static ActorController player { get { return Actor( 1 ); } }
+	public static ActorController rival { get { return Actor( 2 ); } }
 
 	// a melee attack (right attack at close range) at a target standing in front of the attacker:
 	// the player's through its key, the still rival's through the input it is handed
-	static void Slash( GameRun run, ActorController attacker, ActorController target ) {
+	public static void Slash( GameRun run, ActorController attacker, ActorController target ) {
 		target.transform.position = attacker.transform.position + attacker.transform.forward * 1.5f;
 		if ( attacker.userId == 1 ) {
 			run.Run( "key X" );
