@@ -18,19 +18,16 @@ public class FightTests
 	public static ActorController player { get { return Actor( 1 ); } }
 	public static ActorController rival { get { return Actor( 2 ); } }
 
-	// a melee attack (right attack at close range) at a target standing in front of the attacker:
+	// a melee attack (right attack at close range) at a target kept in front of the attacker:
 	// the player's through its key, the still rival's through the input it is handed
 	public static void Slash( GameRun run, ActorController attacker, ActorController target ) {
-		target.transform.position = attacker.transform.position + attacker.transform.forward * 1.5f;
-		if ( attacker.userId == 1 ) {
-			run.Run( "key X" );
-		} else {
-			ActorInput input = new ActorInput { isAttackRight = true };
-			attacker.SetInput( ref input );
+		for ( int i = 0; i < 32; i++ ) {
+			target.transform.position = attacker.transform.position + attacker.transform.forward * 1.5f;
+			if ( i == 1 && attacker.userId == 1 ) Input.Press( KeyCode.X );
+			ActorInput input = new ActorInput { isAttackRight = i == 1 };
+			if ( attacker.userId != 1 && i <= 2 ) attacker.SetInput( ref input );
 			run.Run( "wait 1" );
-			attacker.ResetInput();
 		}
-		run.Run( "wait 30" );
 	}
 	static BattleSeqResult Result() { return Object.FindObjectsOfType<BattleSeqResult>( true ).Single(); }
 
