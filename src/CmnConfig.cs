@@ -30,10 +30,11 @@ public class CmnConfig : MonoSingleton<CmnConfig> {
 	// ========================================
 	//	列挙と構造体
 	// ========================================
+	// リプレイに数値で保存する (MenuReplayCursor.SPR_MODE_TBL の順)
 	public enum BATTLE_MODE {
 		NO,
-		TOURNAMENT,
 		PRACTICE,
+		TOURNAMENT,
 		NETWORK,
 		REPLAY,
 		DEMO,
