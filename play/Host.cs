@@ -19,6 +19,9 @@ public static class Host
 		Engine.RegisterScene( "stageC_night_pbr", BattleScene.Stage );
 		Engine.RegisterScene( "Switch", BattleScene.Switch );
 		Engine.RegisterScene( "Ending", BattleScene.Ending );
+		Engine.RegisterScene( "Lobby", LobbyScene.Load );
+		Engine.RegisterPrefab( "LobbyMessageLog", LobbyScene.MessageLog );
+		Engine.RegisterPrefab( "LobbyPlayerFrame", LobbyScene.PlayerFrame );
 		Prefabs.Register();
 		Engine.RegisterPrefab( "MenuSubCursor", MenuScene.SubCursor );
 		Engine.RegisterPrefab( "MenuOptCursor", MenuScene.OptCursor );
@@ -58,10 +61,9 @@ public static class Host
 				Frames( n );
 			}
 			break;
-		case "type":
+		case "type":		// key by key, as typed on a keyboard
 			foreach ( char c in arg ) {
-				foreach ( UIInput input in UnityEngine.Object.FindObjectsOfType<UIInput>( false ) ) input.Type( c.ToString() );
-				if ( char.IsLetterOrDigit( c ) ) Input.Press( Input.Parse( char.ToLowerInvariant( c ).ToString() ) );
+				Input.Type( c );
 				Frames( 1 );
 			}
 			break;
@@ -96,6 +98,9 @@ public static class Host
 		foreach ( GameObject go in Engine.Objects() ) {
 			Vector3 scale = go.transform.lossyScale;
 			if ( !go.activeInHierarchy || Mathf.Abs( scale.x ) < 0.001f || Mathf.Abs( scale.y ) < 0.001f ) continue;
+			foreach ( UIInput input in go.GetComponents<UIInput>() ) {
+				sb.Append( Path( go.transform ) ).Append( " : input \"" ).Append( input.text ).Append( input.isSelected ? "\" (selected)\n" : "\"\n" );
+			}
 			foreach ( UIWidget w in go.GetComponents<UIWidget>() ) {
 				string what = w is UILabel l ? "label \"" + l.text + "\"" : w is UISprite s ? "sprite " + s.spriteName
 					: w is UITexture t ? "texture " + ( t.mainTexture != null ? t.mainTexture.name : "" ) : w.GetType().Name;

@@ -16,7 +16,7 @@ public class CmnConfig : MonoSingleton<CmnConfig> {
 	public const int	TOURNAMENT_BATTLE_MAX	= 8;		// トーナメントの対戦数
 	public const float	BATTLE_TIME_MAX			= 99f;		// 1ラウンドの時間
 	public const int	ROUND_MAX_DEF			= 3;		// ラウンド数の初期値
-	public const string	PLAYER_NAME_DEF			= "NONAME";
+	public const string	PLAYER_NAME_DEF			= "NO NAME";	// 名前未登録
 	public const int	PLAYER_NAME_MAX			= 8;
 	public const int	COMMENT_MAX				= 20;
 	public const int	LOCAL_MODE_MAX			= 5;		// 認証せずに起動できる回数
@@ -78,7 +78,7 @@ public class CmnConfig : MonoSingleton<CmnConfig> {
 
 	[Serializable]
 	public class PlayerSetting {
-		public string	name		= "";
+		public string	name		= PLAYER_NAME_DEF;
 		public string	comment		= "";
 		public string	guid		= "";
 		public string	serial		= "";

@@ -46,10 +46,19 @@ public class UIInput : MonoBehaviour
 {
 	[SerializeField] string m_text = "";
 	[SerializeField] bool m_isSelected;
+	bool m_wasSelected;
 	public string text { get { return m_text; } set { m_text = value ?? ""; } }
 	public bool isSelected { get { return m_isSelected; } set { m_isSelected = value; } }
-	/// <summary>text typed while this field has the focus</summary>
-	public void Type( string s ) { if ( m_isSelected ) m_text += s; }
+
+	// the keys typed this frame go to the field that had the focus at the start of the frame
+	void Update() {
+		if ( !m_isSelected || !m_wasSelected ) return;
+		foreach ( char c in Input.inputString ) {
+			if ( c == '\b' ) { if ( m_text.Length > 0 ) m_text = m_text.Substring( 0, m_text.Length - 1 ); }
+			else m_text += c;
+		}
+	}
+	void LateUpdate() { m_wasSelected = m_isSelected; }
 }
 
 public class EventDelegate

@@ -96,6 +96,7 @@ namespace UnityEngine
 		public static void Frame() {
 			frameCount++;
 			Time.Advance();
+			FrameStarting?.Invoke();
 			// Start of everything enabled since the last frame
 			foreach ( MonoBehaviour mb in Behaviours() ) {
 				if ( mb.m_awoken && !mb.m_started && mb.enabled && mb.gameObject.activeInHierarchy && !mb.m_destroyed ) {
@@ -119,8 +120,10 @@ namespace UnityEngine
 			FlushLoads();
 			Input.EndFrame();
 		}
-		/// <summary>run after Update and coroutines each frame: animations, physics</summary>
+		/// <summary>run after Update and coroutines each frame</summary>
 		public static event Action Updating;
+		/// <summary>run at the start of each frame, before any script: messages that arrived between frames</summary>
+		public static event Action FrameStarting;
 
 		/*===================================================================*/
 		// objects

@@ -69,8 +69,20 @@ namespace UnityEngine
 			s_held.Add( key );
 			s_holdFrames[ key ] = frames;
 			if ( key >= KeyCode.A && key <= KeyCode.Z || key >= KeyCode.Alpha0 && key <= KeyCode.Alpha9 ) inputString += KeyName( key );
+			if ( key == KeyCode.Return || key == KeyCode.KeypadEnter ) inputString += "\n";
+			if ( key == KeyCode.Backspace ) inputString += "\b";
 		}
 		public static void SetAxis( string name, float value ) { s_axes[ name ] = value; }
+		/// <summary>a character typed this frame: into inputString, and its key pressed where it has one</summary>
+		public static void Type( char c ) {
+			if ( char.IsLetterOrDigit( c ) && c < 128 ) {
+				KeyCode key = Parse( char.ToLowerInvariant( c ).ToString() );
+				s_down.Add( key );
+				s_held.Add( key );
+				s_holdFrames[ key ] = 1;
+			}
+			inputString += c;
+		}
 		internal static void EndFrame() {
 			s_down.Clear();
 			inputString = "";
