@@ -1,21 +1,11 @@
 using System;
 using System.Linq;
-using Microsoft.AspNetCore.Builder;
 using UnityEngine;
 using Xunit;
 
-public class ServersFixture : IDisposable
-{
-	public readonly WebApplication app = StandInServers.Start( "http://127.0.0.1:0" );
-	public string url { get { return app.Urls.First(); } }
-	public void Dispose() { app.StopAsync().Wait(); }
-}
-
-public class SerialTests : IClassFixture<ServersFixture>
+public class SerialTests
 {
 	const string CLOSED_PORT_URL = "http://127.0.0.1:1/api/is/auth.php";
-	readonly ServersFixture m_servers;
-	public SerialTests( ServersFixture servers ) { m_servers = servers; }
 
 	// from the logo to the serial screen, a serial typed and decided
 	static void EnterSerial( GameRun run, string serverUrl ) {
@@ -27,7 +17,7 @@ public class SerialTests : IClassFixture<ServersFixture>
 	[Fact]
 	public void RefusedSerial_ShowsInvalidSerialAndReturnsToTheEntry() {
 		using ( GameRun run = new GameRun() ) {
-			EnterSerial( run, m_servers.url + "/api/is/auth.php" );
+			EnterSerial( run, TestServers.url + "/api/is/auth.php" );
 			Assert.True( CmnWindow.GetInstance().isOpen );
 			Assert.Contains( "シリアルが違います", WindowText() );
 

@@ -1,0 +1,94 @@
+using System;
+using System.Linq;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+public class LobbyTests
+{
+	// Lobby on the main menu, for a player whose name is set (or not)
+	static GameRun EnterLobby( GameRun run, string name = "Taro" ) {
+		TestServers.Start();
+		run.BootMenu();
+		if ( name != null ) { GameRun.config.playerSetting.name = name; GameRun.config.Save(); }
+		return run.Run( "wait 90", "key UpArrow", "wait 15", "key UpArrow", "wait 15", "key Return", "wait 300" );
+	}
+
+	[Fact]
+	public void NameEntry_ConfirmedNameIsSaved() {
+		using ( GameRun run = EnterLobby( new GameRun(), null ) ) {
+			Assert.Contains( "NameEntry/Input : input \"\" (selected)", run.Show() );
+			run.Run( "type Hanako", "key Return", "wait 10" );
+			Assert.Equal( "「Hanako」でよろしいですか？", CmnWindow.GetInstance().m_text.text );
+			run.Run( "key LeftArrow", "wait 5", "key Return", "wait 120" );
+			Assert.Contains( "LobbyMain/PlayerName : label \"Hanako\"", run.Show() );
+			run.BootMenu();
+			Assert.Equal( "Hanako", GameRun.config.playerSetting.name );
+		}
+	}
+
+	[Fact]
+	public void ChatLine_IsListedByTheNextUpdate() {
+		using ( GameRun run = EnterLobby( new GameRun() ) ) {
+			run.Run( "key Return", "wait 5", "type hello lobby", "key Return", "wait 60" );
+			Assert.Contains( "Message : label \"[000000]hello lobby\"", run.Show() );
+		}
+	}
+
+	[Fact]
+	public void RoomOfAnotherPlayer_IsListedWithNameCommentAndLevel() {
+		using ( GameRun run = EnterLobby( new GameRun() ) )
+		using ( TestServers.Player bob = new TestServers.Player() ) {
+			bob.Send( new JsonObject { [ "op" ] = "create", [ "max" ] = 2, [ "props" ] = new JsonObject {
+				[ "name" ] = new JsonObject { [ "s" ] = "Bob" }, [ "comment" ] = new JsonObject { [ "s" ] = "come on" }, [ "lv" ] = new JsonObject { [ "i" ] = 7 } } } );
+			bob.Receive( "joinedRoom" );
+			run.Run( "wait 150" );
+			string screen = run.Show();
+			Assert.Contains( "LobbyPlayerFrame(Clone)/Name : label \"[000000]Bob (Lv7)\"", screen );
+			Assert.Contains( "LobbyPlayerFrame(Clone)/Comment : label \"[ffffff]come on\"", screen );
+		}
+	}
+
+	[Fact]
+	public void RoomCreated_IsListedForAnotherPlayer() {
+		using ( GameRun run = EnterLobby( new GameRun() ) )
+		using ( TestServers.Player bob = new TestServers.Player() ) {
+			bob.Receive( "roomList" );
+			run.Run( "key UpArrow", "wait 20", "key Return", "wait 30" );		// Permission: open a room
+			JsonObject list = bob.Receive( "roomList" );
+			JsonNode room = list[ "rooms" ].AsArray().Single( r => ( string )r[ "props" ][ "name" ][ "s" ] == "Taro" );
+			Assert.Equal( 1, ( int )room[ "props" ][ "lv" ][ "i" ] );
+		}
+	}
+
+	[Fact]
+	public void RelayDown_ShowsTheMatchingErrorAndReturnsToTheMenu() {
+		using ( GameRun run = new GameRun() ) {
+			TestServers.Start();
+			Environment.SetEnvironmentVariable( "PHOTON_SERVER", "127.0.0.1:1" );
+			try {
+				EnterLobby( run ).Run( "wait 1800" );
+				Assert.Equal( "マッチングサーバーに接続することができません。", CmnWindow.GetInstance().m_text.text );
+				run.Run( "key Return", "wait 200" );
+				Assert.Equal( "Menu", Engine.sceneName );
+			} finally {
+				Environment.SetEnvironmentVariable( "PHOTON_SERVER", "127.0.0.1:" + TestServers.relay.port );
+			}
+		}
+	}
+
+	[Fact]
+	public void NewerVersionOnTheServer_ShowsTheVersionUpWindow() {
+		using ( GameRun run = new GameRun() ) {
+			StandInServers.version = "2.0.0";
+			try {
+				EnterLobby( run );
+				Assert.StartsWith( "新しいバージョンがリリースされています", CmnWindow.GetInstance().m_text.text );
+				run.Run( "key Return", "wait 200" );
+				Assert.Equal( "Menu", Engine.sceneName );
+			} finally {
+				StandInServers.version = "1.0.0";
+			}
+		}
+	}
+}
