@@ -58,6 +58,7 @@ public static class Prefabs
 		ac.m_inputByReplay = root.AddComponent<InputByReplay>();
 		ac.m_inputByReplay.m_controller = ac;
 		root.AddComponent<PhotonView>();
+		root.AddComponent<ActorNetwork>();
 
 		GameObject hit = Go( "HitCollider", root.transform );
 		hit.tag = "Actor";

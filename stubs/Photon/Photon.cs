@@ -132,6 +132,7 @@ public static class PhotonNetwork
 		connectionStateDetailed = PeerState.Disconnected;
 		room = null;
 		s_roomList = new RoomInfo[ 0 ];
+		s_viewCount = 0;
 		while ( s_inbox.TryDequeue( out _ ) ) { }
 	}
 

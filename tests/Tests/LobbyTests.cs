@@ -7,7 +7,7 @@ using Xunit;
 public class LobbyTests
 {
 	// Lobby on the main menu, for a player whose name is set (or not)
-	static GameRun EnterLobby( GameRun run, string name = "Taro" ) {
+	public static GameRun EnterLobby( GameRun run, string name = "Taro" ) {
 		TestServers.Start();
 		run.BootMenu();
 		if ( name != null ) { GameRun.config.playerSetting.name = name; GameRun.config.Save(); }

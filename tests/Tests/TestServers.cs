@@ -31,6 +31,7 @@ public static class TestServers
 		readonly StreamWriter m_writer;
 		readonly StreamReader m_reader;
 		public Player() {
+			m_tcp.ReceiveTimeout = 5000;
 			m_writer = new StreamWriter( m_tcp.GetStream() ) { AutoFlush = true };
 			m_reader = new StreamReader( m_tcp.GetStream() );
 			Send( new JsonObject { [ "op" ] = "connect" } );
@@ -45,6 +46,13 @@ public static class TestServers
 			}
 			return null;
 		}
+		/// <summary>an RPC to the other players, as PhotonView.RPC sends it</summary>
+		public void Rpc( int viewId, string method, params JsonNode[] args ) {
+			Send( new JsonObject { [ "op" ] = "rpc", [ "viewId" ] = viewId, [ "method" ] = method, [ "args" ] = new JsonArray( args ) } );
+		}
+		public static JsonNode I( int v ) { return new JsonObject { [ "i" ] = v }; }
+		public static JsonNode S( string v ) { return new JsonObject { [ "s" ] = v }; }
+		public static JsonNode F( float v ) { return new JsonObject { [ "f" ] = v }; }
 		public void Dispose() { m_tcp.Close(); }
 	}
 }

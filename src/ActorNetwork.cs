@@ -1,0 +1,60 @@
+//=============================================================================
+//
+//	ネットワーク対戦のアクター同期
+//		相手クライアントからの RPC (プレイヤー情報、キャラ選択、バトルステップ、入力) を受け取り、
+//		自分のアクターの入力を毎フレーム相手へ送る
+//
+//=============================================================================
+
+using UnityEngine;
+
+public class ActorNetwork : Photon.MonoBehaviour {
+	// ========================================
+	//	メンバ変数
+	// ========================================
+	private ActorController m_controller;
+
+	// ========================================
+	//	メンバ関数
+	// ========================================
+	void Awake(){
+		m_controller = GetComponent<ActorController>();
+	}
+
+	// 自分のアクターの入力を相手へ送る : 前回から溜まったキー入力と移動
+	void LateUpdate(){
+		PhotonView view = photonView;
+		InputByUser user = m_controller.m_inputByUser;
+		if( view == null || !view.isMine || PhotonNetwork.room == null || user == null ) return;
+
+		uint keyState = user.keyState;
+		Vector3 move = user.move;
+		view.RPC( "SetInput", PhotonTargets.Others, view.viewID, (int)keyState, move.x, move.y, move.z );
+	}
+
+	// RPC : 相手のプレイヤー情報
+	void SetPlayerInfo( int _viewID, string _name, int _lv ){
+		CmnConfig config = MonoSingleton<CmnConfig>.GetInstance();
+		config.playerNameEnemy = _name;
+		config.playerLvEnemy = _lv;
+	}
+
+	// RPC : 相手のキャラ選択
+	void SetCharaSelInfo( int _viewID, int _actorType, int _isDecide ){
+		CmnConfig config = MonoSingleton<CmnConfig>.GetInstance();
+		config.actorTypeEnemy = (ActorSpec.TYPE)_actorType;
+		config.isActorDecideEnemy = ( _isDecide != 0 );
+	}
+
+	// RPC : 相手のバトルステップ
+	void SetBattleStep( int _viewID, int _step ){
+		MonoSingleton<CmnConfig>.GetInstance().enemyBattleStep = _step;
+	}
+
+	// RPC : 相手の入力
+	void SetInput( int _viewID, int _keyState, float _moveX, float _moveY, float _moveZ ){
+		if( m_controller.m_inputByNetwork == null ) return;
+		m_controller.m_inputByNetwork.keyState = _keyState;
+		m_controller.m_inputByNetwork.move = new Vector3( _moveX, _moveY, _moveZ );
+	}
+}
