@@ -17,12 +17,14 @@ public static class Host
 		Engine.RegisterScene( "stageA_sun_pbr", BattleScene.Stage );
 		Engine.RegisterScene( "stageB_red_pbr", BattleScene.Stage );
 		Engine.RegisterScene( "stageC_night_pbr", BattleScene.Stage );
+		Engine.RegisterScene( "stageTest", BattleScene.Stage );
 		Engine.RegisterScene( "Switch", BattleScene.Switch );
 		Engine.RegisterScene( "Ending", BattleScene.Ending );
 		Engine.RegisterScene( "Lobby", LobbyScene.Load );
 		Engine.RegisterPrefab( "LobbyMessageLog", LobbyScene.MessageLog );
 		Engine.RegisterPrefab( "LobbyPlayerFrame", LobbyScene.PlayerFrame );
 		Prefabs.Register();
+		Engine.RegisterPrefab( "Prefabs/Debug/PhotonDebugPrefab", Prefabs.PhotonDebug );
 		Engine.RegisterPrefab( "MenuSubCursor", MenuScene.SubCursor );
 		Engine.RegisterPrefab( "MenuOptCursor", MenuScene.OptCursor );
 		Engine.RegisterPrefab( "MenuOptReturn", MenuScene.OptReturn );

@@ -106,4 +106,12 @@ public static class Prefabs
 		root.AddComponent<DetachPrefabParticle>().m_destroyTime = life;
 		return root;
 	}
+
+	/// <summary>the Photon debug actor: PhotonActorDebug and its PhotonView</summary>
+	public static GameObject PhotonDebug() {
+		GameObject root = Go( "PhotonDebugPrefab" );
+		root.AddComponent<PhotonView>();
+		root.AddComponent<PhotonActorDebug>();
+		return root;
+	}
 }

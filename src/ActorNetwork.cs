@@ -2,7 +2,7 @@
 //
 //	ネットワーク対戦のアクター同期
 //		相手クライアントからの RPC (プレイヤー情報、キャラ選択、バトルステップ、入力) を受け取り、
-//		自分のアクターの入力を毎フレーム相手へ送る
+//		自分のアクターの入力とシールドを毎フレーム相手へ送る (相手側ではネットのアクターのシールドは計算しない)
 //
 //=============================================================================
 
@@ -21,15 +21,16 @@ public class ActorNetwork : Photon.MonoBehaviour {
 		m_controller = GetComponent<ActorController>();
 	}
 
-	// 自分のアクターの入力を相手へ送る : 前回から溜まったキー入力と移動
+	// 自分のアクターの入力を相手へ送る : 前回から溜まったキー入力と移動、シールド
 	void LateUpdate(){
 		PhotonView view = photonView;
 		InputByUser user = m_controller.m_inputByUser;
 		if( view == null || !view.isMine || PhotonNetwork.room == null || user == null ) return;
+		if( m_controller.actorType == ActorSpec.TYPE.NO ) return;		// キャラが決まってから
 
 		uint keyState = user.keyState;
 		Vector3 move = user.move;
-		view.RPC( "SetInput", PhotonTargets.Others, view.viewID, (int)keyState, move.x, move.y, move.z );
+		view.RPC( "SetInput", PhotonTargets.Others, view.viewID, (int)keyState, move.x, move.y, move.z, m_controller.shieldRate );
 	}
 
 	// RPC : 相手のプレイヤー情報
@@ -52,9 +53,12 @@ public class ActorNetwork : Photon.MonoBehaviour {
 	}
 
 	// RPC : 相手の入力
-	void SetInput( int _viewID, int _keyState, float _moveX, float _moveY, float _moveZ ){
+	void SetInput( int _viewID, int _keyState, float _moveX, float _moveY, float _moveZ, float _shieldRate ){
 		if( m_controller.m_inputByNetwork == null ) return;
 		m_controller.m_inputByNetwork.keyState = _keyState;
 		m_controller.m_inputByNetwork.move = new Vector3( _moveX, _moveY, _moveZ );
+		if( m_controller.shieldRate != _shieldRate ){
+			m_controller.shieldRate = _shieldRate;
+		}
 	}
 }

@@ -270,7 +270,7 @@ public class BattleController : CmnBase
                 {
                     m_step = STEP.LOBBY;
                 }
-                if (m_debugMenu.cursor == 4)
+                else if (m_debugMenu.cursor == 4)
                 {
                     m_step = STEP.VERSUS;
                 }

@@ -34,4 +34,9 @@ public class PhotonActorDebug : CmnBase {
 			}
 		}
 	}
+
+	// RPC : 名前を叫ぶ
+	void ShoutName(){
+		Log.Info( "Shout! " + gameObject.name + " (hp " + m_hp + ")" );
+	}
 }

@@ -184,7 +184,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		static HashSet<long> s_contacts = new HashSet<long>();
+		static Dictionary<long, Collider[]> s_contacts = new Dictionary<long, Collider[]>();
 		static long Key( Collider a, Collider b ) { return ( ( long )a.GetHashCode() << 32 ) ^ ( uint )b.GetHashCode(); }
 
 		static bool Overlap( Collider a, Collider b ) {
@@ -206,29 +206,41 @@ namespace UnityEngine
 			return false;
 		}
 
-		/// <summary>one physics step: trigger messages between overlapping colliders, where one is a trigger and one side has a rigidbody</summary>
+		/// <summary>one physics step: between overlapping colliders of which one side has a rigidbody, trigger messages
+		/// where one is a trigger, collision messages where neither is</summary>
 		internal static void Step() {
 			List<Collider> all = new List<Collider>();
 			foreach ( GameObject go in Engine.Objects() ) {
 				if ( !go.activeInHierarchy ) continue;
 				foreach ( Collider c in go.GetComponents<Collider>() ) { if ( c.enabled ) all.Add( c ); }
 			}
-			HashSet<long> contacts = new HashSet<long>();
+			Dictionary<long, Collider[]> contacts = new Dictionary<long, Collider[]>();
 			for ( int i = 0; i < all.Count; i++ ) {
 				for ( int j = i + 1; j < all.Count; j++ ) {
 					Collider a = all[ i ], b = all[ j ];
-					if ( !a.isTrigger && !b.isTrigger ) continue;
-					if ( a.transform.root == b.transform.root && a.gameObject == b.gameObject ) continue;
+					if ( a.gameObject == b.gameObject ) continue;
 					if ( !HasRigidbody( a ) && !HasRigidbody( b ) ) continue;
 					if ( !Overlap( a, b ) ) continue;
 					long key = Key( a, b );
-					contacts.Add( key );
-					string message = s_contacts.Contains( key ) ? "OnTriggerStay" : "OnTriggerEnter";
-					if ( !a.m_destroyed && a.gameObject.activeInHierarchy && !b.m_destroyed ) Engine.SendMessage( a.gameObject, message, b );
-					if ( !b.m_destroyed && b.gameObject.activeInHierarchy && !a.m_destroyed ) Engine.SendMessage( b.gameObject, message, a );
+					contacts[ key ] = new[] { a, b };
+					bool isTrigger = a.isTrigger || b.isTrigger;
+					bool stay = s_contacts.ContainsKey( key );
+					if ( isTrigger ) Send( a, b, stay ? "OnTriggerStay" : "OnTriggerEnter", null );
+					else if ( !stay ) Send( a, b, "OnCollisionEnter", true );
 				}
 			}
+			foreach ( KeyValuePair<long, Collider[]> kv in s_contacts ) {
+				if ( contacts.ContainsKey( kv.Key ) ) continue;
+				Collider a = kv.Value[ 0 ], b = kv.Value[ 1 ];
+				if ( a.isTrigger || b.isTrigger ) Send( a, b, "OnTriggerExit", null );
+				else Send( a, b, "OnCollisionExit", true );
+			}
 			s_contacts = contacts;
+		}
+
+		static void Send( Collider a, Collider b, string message, bool? collision ) {
+			if ( !a.m_destroyed && a.gameObject.activeInHierarchy && !b.m_destroyed ) Engine.SendMessage( a.gameObject, message, collision.HasValue ? ( object )new Collision { collider = b } : b );
+			if ( !b.m_destroyed && b.gameObject.activeInHierarchy && !a.m_destroyed ) Engine.SendMessage( b.gameObject, message, collision.HasValue ? ( object )new Collision { collider = a } : a );
 		}
 
 		public static RaycastHit[] RaycastAll( Vector3 origin, Vector3 direction, float maxDistance ) {

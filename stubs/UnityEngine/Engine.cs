@@ -116,6 +116,10 @@ namespace UnityEngine
 			foreach ( MonoBehaviour mb in Behaviours().FindAll( b => b.m_started && Alive( b ) ) ) {
 				if ( Alive( mb ) ) Call( mb, "LateUpdate" );
 			}
+			GUI.drawn.Clear();
+			foreach ( MonoBehaviour mb in Behaviours().FindAll( b => b.m_started && Alive( b ) ) ) {
+				if ( Alive( mb ) ) Call( mb, "OnGUI" );
+			}
 			FlushDestroy();
 			FlushLoads();
 			Input.EndFrame();

@@ -58,12 +58,13 @@ public class NetworkTests
 			// Bob's input drives his actor here through InputByNetwork: he fires
 			bool fired = false;
 			for ( int i = 0; i < 30; i++ ) {
-				bob.Rpc( BOB_VIEW, "SetInput", I( BOB_VIEW ), I( ( int )ActorInput.KEY_STATE.ATK_LEFT ), F( 0 ), F( 0 ), F( 0 ) );
+				bob.Rpc( BOB_VIEW, "SetInput", I( BOB_VIEW ), I( ( int )ActorInput.KEY_STATE.ATK_LEFT ), F( 0 ), F( 0 ), F( 0 ), F( 0.75f ) );
 				RealTimeFrame( run );
 				fired |= Object.FindObjectsOfType<BulletController>( false ).Any( b => b.userId == BOB_VIEW );
 			}
 			Assert.True( fired );
-			Assert.Equal( 0, Engine.errorCount );
+			Assert.Equal( 0.75f, GameObject.FindGameObjectsWithTag( "Player" ).Select( p => p.GetComponent<ActorController>() ).Single( a => a.userId == BOB_VIEW ).shieldRate, 3 );	// his shield, as his side counts it
+			Assert.True( Engine.errorCount == 0, string.Join( "\n", run.log.ToString().Split( (char)10 ).Where( l => l.Contains( "Exception" ) ).Take( 3 ) ) );
 			// and Taro's input reaches Bob
 			run.Run( "wait 180" );
 			Input.Press( KeyCode.S, 20 );
