@@ -26,6 +26,14 @@ public class GameRun : IDisposable
 		return this;
 	}
 	public string Show() { return Host.Show(); }
+	/// <summary>frames paced in real time, so that what the servers and the relay answer arrives between them</summary>
+	public GameRun RealTime( int frames ) {
+		for ( int i = 0; i < frames; i++ ) {
+			System.Threading.Thread.Sleep( 1 );
+			Run( "wait 1" );
+		}
+		return this;
+	}
 	public static CmnConfig config { get { return CmnConfig.GetInstance(); } }
 
 	public void Dispose() {

@@ -11,7 +11,7 @@ public class LobbyTests
 		TestServers.Start();
 		run.BootMenu();
 		if ( name != null ) { GameRun.config.playerSetting.name = name; GameRun.config.Save(); }
-		return run.Run( "wait 90", "key UpArrow", "wait 15", "key UpArrow", "wait 15", "key Return", "wait 300" );
+		return run.Run( "wait 90", "key UpArrow", "wait 15", "key UpArrow", "wait 15", "key Return" ).RealTime( 300 );
 	}
 
 	[Fact]
@@ -20,7 +20,7 @@ public class LobbyTests
 			Assert.Contains( "NameEntry/Input : input \"\" (selected)", run.Show() );
 			run.Run( "type Hanako", "key Return", "wait 10" );
 			Assert.Equal( "「Hanako」でよろしいですか？", CmnWindow.GetInstance().m_text.text );
-			run.Run( "key LeftArrow", "wait 5", "key Return", "wait 120" );
+			run.Run( "key LeftArrow", "wait 5", "key Return" ).RealTime( 120 );
 			Assert.Contains( "LobbyMain/PlayerName : label \"Hanako\"", run.Show() );
 			run.BootMenu();
 			Assert.Equal( "Hanako", GameRun.config.playerSetting.name );
@@ -30,7 +30,7 @@ public class LobbyTests
 	[Fact]
 	public void ChatLine_IsListedByTheNextUpdate() {
 		using ( GameRun run = EnterLobby( new GameRun() ) ) {
-			run.Run( "key Return", "wait 5", "type hello lobby", "key Return", "wait 60" );
+			run.Run( "key Return", "wait 5", "type hello lobby", "key Return" ).RealTime( 60 );
 			Assert.Contains( "Message : label \"[000000]hello lobby\"", run.Show() );
 		}
 	}
@@ -42,7 +42,7 @@ public class LobbyTests
 			bob.Send( new JsonObject { [ "op" ] = "create", [ "max" ] = 2, [ "props" ] = new JsonObject {
 				[ "name" ] = new JsonObject { [ "s" ] = "Bob" }, [ "comment" ] = new JsonObject { [ "s" ] = "come on" }, [ "lv" ] = new JsonObject { [ "i" ] = 7 } } } );
 			bob.Receive( "joinedRoom" );
-			run.Run( "wait 150" );
+			run.RealTime( 150 );
 			string screen = run.Show();
 			Assert.Contains( "LobbyPlayerFrame(Clone)/Name : label \"[000000]Bob (Lv7)\"", screen );
 			Assert.Contains( "LobbyPlayerFrame(Clone)/Comment : label \"[ffffff]come on\"", screen );
@@ -54,7 +54,7 @@ public class LobbyTests
 		using ( GameRun run = EnterLobby( new GameRun() ) )
 		using ( TestServers.Player bob = new TestServers.Player() ) {
 			bob.Receive( "roomList" );
-			run.Run( "key UpArrow", "wait 20", "key Return", "wait 30" );		// Permission: open a room
+			run.Run( "key UpArrow", "wait 20", "key Return" ).RealTime( 30 );		// Permission: open a room
 			JsonObject list = bob.Receive( "roomList" );
 			JsonNode room = list[ "rooms" ].AsArray().Single( r => ( string )r[ "props" ][ "name" ][ "s" ] == "Taro" );
 			Assert.Equal( 1, ( int )room[ "props" ][ "lv" ][ "i" ] );

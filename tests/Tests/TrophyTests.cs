@@ -27,6 +27,7 @@ public class TrophyTests
 		GameRun run = new GameRun().BootMenu();
 		GameRun.config.battleMode = CmnConfig.BATTLE_MODE.PRACTICE;
 		Engine.LoadScene( "Battle" );
+		run.Run( "wait 3" );		// past the battle's INIT, in practice
 		GameRun.config.battleMode = mode;
 		GameRun.config.battleRecord = new CmnConfig.BattleRecord { isTournamentPerfect = false };
 		return run;
