@@ -25,9 +25,8 @@ public class TrophyTests
 	}
 	static GameRun InBattle( CmnConfig.BATTLE_MODE mode ) {
 		GameRun run = new GameRun().BootMenu();
-		GameRun.config.battleMode = CmnConfig.BATTLE_MODE.PRACTICE;
 		Engine.LoadScene( "Battle" );
-		run.Run( "wait 3" );		// past the battle's INIT, in practice
+		GameObject.Find( "BattleController" ).SetActive( false );	// the sequence alone, as after a battle
 		GameRun.config.battleMode = mode;
 		GameRun.config.battleRecord = new CmnConfig.BattleRecord { isTournamentPerfect = false };
 		return run;
