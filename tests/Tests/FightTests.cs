@@ -20,7 +20,7 @@ public class FightTests
 
 	// a melee attack (right attack at close range) at a target kept in front of the attacker:
 	// the player's through its key, the still rival's through the input it is handed
-	public static void Slash( GameRun run, ActorController attacker, ActorController target ) {
+	internal static void Slash( GameRun run, ActorController attacker, ActorController target ) {
 		for ( int i = 0; i < 32; i++ ) {
 			target.transform.position = attacker.transform.position + attacker.transform.forward * 1.5f;
 			if ( i == 1 && attacker.userId == 1 ) Input.Press( KeyCode.X );

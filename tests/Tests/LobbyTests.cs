@@ -91,4 +91,15 @@ public class LobbyTests
 			}
 		}
 	}
+
+	[Fact]
+	public void RaceEntry_ReachesTheServerAndCallsBack() {
+		using ( GameRun run = EnterLobby( new GameRun() ) ) {
+			bool called = false;
+			UnityEngine.Object.FindObjectsOfType<LobbyController>( false ).Single().StartCoroutine( new RaceEntry().Entry( () => called = true ) );
+			run.RealTime( 10 );
+			Assert.True( called );
+			Assert.Contains( "Request Success:RaceEntry.action", run.log.ToString() );
+		}
+	}
 }

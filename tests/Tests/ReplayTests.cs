@@ -6,7 +6,7 @@ using Xunit;
 public class ReplayTests
 {
 	// a practice battle won in two rounds by knock-out, to its total result
-	public static void WinTwoRounds( GameRun run ) {
+	internal static void WinTwoRounds( GameRun run ) {
 		FightTests.MockBattle( run );
 		FightTests.rival.shieldRate = 0.05f;
 		FightTests.Slash( run, FightTests.player, FightTests.rival );
