@@ -77,7 +77,6 @@ namespace UnityEngine
 
 		public static void RegisterScene( string name, Action build ) { s_scenes[ name ] = build; }
 		public static void RegisterPrefab( string path, Func<GameObject> build ) { s_prefabBuilders[ path ] = build; }
-		public static bool HasScene( string name ) { return s_scenes.ContainsKey( name ); }
 
 		/// <summary>loads a scene at once, as Unity loads the first scene</summary>
 		public static void LoadScene( string name ) { DoLoad( name, false ); }
@@ -112,7 +111,6 @@ namespace UnityEngine
 			StepCoroutines();
 			Animation.TickAll();
 			AudioSource.TickAll();
-			Updating?.Invoke();
 			foreach ( MonoBehaviour mb in Behaviours().FindAll( b => b.m_started && Alive( b ) ) ) {
 				if ( Alive( mb ) ) Call( mb, "LateUpdate" );
 			}
@@ -124,8 +122,6 @@ namespace UnityEngine
 			FlushLoads();
 			Input.EndFrame();
 		}
-		/// <summary>run after Update and coroutines each frame</summary>
-		public static event Action Updating;
 		/// <summary>run at the start of each frame, before any script: messages that arrived between frames</summary>
 		public static event Action FrameStarting;
 
@@ -235,7 +231,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static bool HasMethod( MonoBehaviour mb, string name, int nbArgs ) { return FindMethod( mb.GetType(), name, nbArgs ) != null; }
 
 		/// <summary>calls a method by name on every active script of the object, as Unity's messages do</summary>
 		public static void SendMessage( GameObject go, string name, params object[] args ) {

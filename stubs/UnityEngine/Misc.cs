@@ -39,7 +39,6 @@ namespace UnityEngine
 		static HashSet<KeyCode> s_held = new HashSet<KeyCode>();
 		static HashSet<KeyCode> s_down = new HashSet<KeyCode>();
 		static Dictionary<KeyCode, int> s_holdFrames = new Dictionary<KeyCode, int>();
-		static Dictionary<string, float> s_axes = new Dictionary<string, float>();
 		public static string inputString { get; private set; } = "";
 
 		/// <summary>key by KeyCode name ("Return", "UpArrow", "Z") or Unity key name ("a", "[0]", "backspace")</summary>
@@ -72,7 +71,6 @@ namespace UnityEngine
 			if ( key == KeyCode.Return || key == KeyCode.KeypadEnter ) inputString += "\n";
 			if ( key == KeyCode.Backspace ) inputString += "\b";
 		}
-		public static void SetAxis( string name, float value ) { s_axes[ name ] = value; }
 		/// <summary>a character typed this frame: into inputString, and its key pressed where it has one</summary>
 		public static void Type( char c ) {
 			if ( char.IsLetterOrDigit( c ) && c < 128 ) {
@@ -90,7 +88,7 @@ namespace UnityEngine
 				if ( --s_holdFrames[ k ] <= 0 ) { s_holdFrames.Remove( k ); s_held.Remove( k ); }
 			}
 		}
-		internal static void Clear() { s_held.Clear(); s_down.Clear(); s_holdFrames.Clear(); s_axes.Clear(); inputString = ""; }
+		internal static void Clear() { s_held.Clear(); s_down.Clear(); s_holdFrames.Clear(); inputString = ""; }
 
 		public static bool anyKey { get { return s_held.Count > 0; } }
 		public static bool anyKeyDown { get { return s_down.Count > 0; } }
@@ -101,7 +99,6 @@ namespace UnityEngine
 			return buttonName == "Fire1" && ( GetKeyDown( KeyCode.JoystickButton0 ) || GetKeyDown( KeyCode.Space ) );
 		}
 		public static float GetAxisRaw( string axisName ) {
-			if ( s_axes.TryGetValue( axisName, out float v ) ) return v;
 			switch ( axisName ) {
 			case "Horizontal": return ( GetKey( KeyCode.RightArrow ) ? 1f : 0f ) - ( GetKey( KeyCode.LeftArrow ) ? 1f : 0f );
 			case "Vertical": return ( GetKey( KeyCode.UpArrow ) ? 1f : 0f ) - ( GetKey( KeyCode.DownArrow ) ? 1f : 0f );

@@ -106,8 +106,6 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 		public bool CompareTag( string tag ) { return this.tag == tag; }
-		public void SendMessage( string methodName, object value = null ) { Engine.SendMessage( this, methodName, value ); }
-
 		public static GameObject Find( string name ) {
 			foreach ( GameObject go in Engine.Objects() ) {
 				if ( go.name == name && go.activeInHierarchy ) return go;
@@ -133,7 +131,6 @@ namespace UnityEngine
 		public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
 		public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
 		public bool CompareTag( string tag ) { return m_gameObject.tag == tag; }
-		public void SendMessage( string methodName, object value = null ) { Engine.SendMessage( m_gameObject, methodName, value ); }
 
 		/// <summary>copies the serialized fields on Instantiate, pointing references inside the clone at the clone</summary>
 		internal virtual void CopyFrom( Component src, Dictionary<object, object> map ) {

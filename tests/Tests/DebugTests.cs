@@ -42,10 +42,7 @@ public class DebugTests
 	[Fact]
 	public void DebugMenu_ReplayPlaysTheFileItNames() {
 		using ( GameRun run = new GameRun() ) {
-			run.BootMenu();
-			GameRun.config.gameSetting.isSaveReplay = true;
-			GameRun.config.Save();
-			ReplayTests.WinTwoRounds( run );
+			ReplayTests.WinTwoRounds( run, true );
 			string saved = Directory.GetFiles( ES2.folder, "*.rep" ).Single();
 			File.Move( saved, Path.Combine( ES2.folder, "IsReplay006_20141026_1437.dat" ) );
 

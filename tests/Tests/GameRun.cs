@@ -12,6 +12,7 @@ public class GameRun : IDisposable
 	public readonly string saveDir = Path.Combine( Path.GetTempPath(), "arena-test-" + Guid.NewGuid().ToString( "N" ) );
 
 	public GameRun() {
+		TestServers.Start();		// the settings point at the stand-in servers before any game class reads them
 		Environment.SetEnvironmentVariable( "GAME_SAVE_DIR", saveDir );
 		Engine.log = log;
 	}

@@ -5,8 +5,11 @@ using Xunit;
 
 public class ReplayTests
 {
-	// a practice battle won in two rounds by knock-out, to its total result
-	internal static void WinTwoRounds( GameRun run ) {
+	// a practice battle won in two rounds by knock-out, to its total result, with replay saving on or off
+	internal static void WinTwoRounds( GameRun run, bool isSaveReplay ) {
+		run.BootMenu();
+		GameRun.config.gameSetting.isSaveReplay = isSaveReplay;
+		GameRun.config.Save();
 		FightTests.MockBattle( run );
 		FightTests.rival.shieldRate = 0.05f;
 		FightTests.Slash( run, FightTests.player, FightTests.rival );
@@ -19,10 +22,7 @@ public class ReplayTests
 	[Fact]
 	public void SavedReplay_IsListedWithItsHeaderAndPlaysBackTheRecordedRounds() {
 		using ( GameRun run = new GameRun() ) {
-			run.BootMenu();
-			GameRun.config.gameSetting.isSaveReplay = true;
-			GameRun.config.Save();
-			WinTwoRounds( run );
+			WinTwoRounds( run, true );
 			Assert.Single( ES2.GetFiles( "./", "*.rep" ) );
 
 			run.BootMenu().Run( "wait 90", "key UpArrow", "wait 15", "key Return", "wait 30", "key Return", "wait 90" );
@@ -49,10 +49,7 @@ public class ReplayTests
 	[Fact]
 	public void SavingOff_SavesNothing() {
 		using ( GameRun run = new GameRun() ) {
-			run.BootMenu();
-			GameRun.config.gameSetting.isSaveReplay = false;
-			GameRun.config.Save();
-			WinTwoRounds( run );
+			WinTwoRounds( run, false );
 			Assert.Contains( "Battle step : round result", run.log.ToString() );
 			Assert.Equal( 2, GameRun.config.battleResultNbWin );
 			Assert.Empty( ES2.GetFiles( "./", "*.rep" ) );
