@@ -34,4 +34,10 @@ public static class Build
 		anim.playAutomatically = autoPlay;
 		return anim;
 	}
+
+	/// <summary>sets a serialized private field, as Unity's serializer does</summary>
+	public static void Set( object target, string field, object value ) {
+		target.GetType().GetField( field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public )
+			.SetValue( target, value );
+	}
 }

@@ -8,12 +8,12 @@ public static class LobbyScene
 	public static void Load() {
 		LobbyController lc = Add<LobbyController>( "LobbyMain" );
 		Transform t = lc.transform;
-		BattleScene.Set( lc, "m_goBgJp", Sprite( "BgJp", t, "BattleLobbyBg" ).gameObject );
-		BattleScene.Set( lc, "m_goBgEn", Sprite( "BgEn", t, "BattleLobbyBgEn" ).gameObject );
+		Set( lc, "m_goBgJp", Sprite( "BgJp", t, "BattleLobbyBg" ).gameObject );
+		Set( lc, "m_goBgEn", Sprite( "BgEn", t, "BattleLobbyBgEn" ).gameObject );
 
 		lc.m_nameEntry = Add<LobbyNameEntry>( "NameEntry", t );
 		lc.m_nameEntry.m_input = Add<UIInput>( "Input", lc.m_nameEntry.transform );
-		BattleScene.Set( lc.m_nameEntry, "m_sprBg", Sprite( "Bg", lc.m_nameEntry.transform, "BattleLobbyNameEntryBg" ) );
+		Set( lc.m_nameEntry, "m_sprBg", Sprite( "Bg", lc.m_nameEntry.transform, "BattleLobbyNameEntryBg" ) );
 
 		lc.m_message = Add<LobbyMessageList>( "MessageList", t );
 		lc.m_message.m_trRoot = Go( "Root", lc.m_message.transform ).transform;

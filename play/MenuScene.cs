@@ -108,8 +108,7 @@ public static class MenuScene
 		mc.m_menuReplay.m_goArrowDown = Sprite( "ArrowDown", replay, "MenuArrowDown" ).gameObject;
 		mc.m_menuReplay.m_goArrowDown.AddComponent<MenuArrowDown>();
 
-		typeof( MenuController ).GetField( "m_goDrmFailure", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic )
-			.SetValue( mc, Sprite( "DrmFailure", ui, "MenuDrmFailure", false ).gameObject );
+		Set( mc, "m_goDrmFailure", Sprite( "DrmFailure", ui, "MenuDrmFailure", false ).gameObject );
 
 		Window( ui );
 	}

@@ -251,9 +251,6 @@ namespace UnityEngine
 			return co;
 		}
 
-		internal static void StopCoroutines( MonoBehaviour owner ) {
-			foreach ( Coroutine co in s_coroutines ) { if ( co.m_owner == owner ) co.isDone = true; }
-		}
 		static void StopCoroutines( GameObject go ) {
 			foreach ( Coroutine co in s_coroutines ) { if ( co.m_owner.m_gameObject == go ) co.isDone = true; }
 		}

@@ -160,7 +160,6 @@ namespace UnityEngine
 	{
 		[NonSerialized] internal bool m_awoken, m_started, m_onEnabled;
 		public Coroutine StartCoroutine( IEnumerator routine ) { return Engine.StartCoroutine( this, routine ); }
-		public void StopAllCoroutines() { Engine.StopCoroutines( this ); }
 		public static void print( object message ) { Debug.Log( message ); }
 	}
 
