@@ -215,7 +215,7 @@ public static class BattleScene
 		cs.m_goRivalFrame = Go( "RivalFrame", root );
 		cs.m_rivalFace = Sprite( "RivalFace", cs.m_goRivalFrame.transform, "" );
 		cs.m_rivalName = Sprite( "RivalName", cs.m_goRivalFrame.transform, "" );
-		cs.m_goRivalDecide = Sprite( "RivalDecide", cs.m_goRivalFrame.transform, "CharaSelRivalDecide" ).gameObject;
+		cs.m_goRivalDecide = Sprite( "RivalDecide", cs.m_goRivalFrame.transform, "CharaSelRivalDecide", false ).gameObject;
 		cs.m_trSelecter = Go( "Selecter", root ).transform;
 		cs.m_goPlayerDecide = Sprite( "PlayerDecide", root, "CharaSelPlayerDecide" ).gameObject;
 		cs.m_cursorList = new List<CharaSelCursor>();

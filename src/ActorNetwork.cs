@@ -54,7 +54,7 @@ public class ActorNetwork : Photon.MonoBehaviour {
 
 	// RPC : 相手の入力
 	void SetInput( int _viewID, int _keyState, float _moveX, float _moveY, float _moveZ, float _shieldRate ){
-		if( m_controller.m_inputByNetwork == null ) return;
+		if( m_controller.m_inputByNetwork == null || m_controller.actorType == ActorSpec.TYPE.NO ) return;		// キャラが決まる前の入力は使わない
 		m_controller.m_inputByNetwork.keyState = _keyState;
 		m_controller.m_inputByNetwork.move = new Vector3( _moveX, _moveY, _moveZ );
 		if( m_controller.shieldRate != _shieldRate ){

@@ -15,8 +15,12 @@ public class BattleTests
 	[Fact]
 	public void Practice_ReachesTheBattleWithTheChosenPair() {
 		using ( GameRun run = Practice( new GameRun().BootMenu() ) ) {
-			Assert.NotNull( GameObject.Find( "CharaSelMain" ) );
-			run.Run( "key RightArrow", "wait 10", "key Return", "wait 30", "key LeftArrow", "wait 10", "key Return", "wait 400" );
+			CharaSelController cs = GameObject.Find( "CharaSelMain" ).GetComponent<CharaSelController>();
+			run.Run( "key RightArrow", "wait 10", "key Return", "wait 30", "key LeftArrow", "wait 10" );
+			Assert.False( cs.m_goRivalDecide.activeSelf );		// the rival-decided mark waits for the rival
+			run.Run( "key Return", "wait 5" );
+			Assert.True( cs.m_goRivalDecide.activeSelf );
+			run.Run( "wait 395" );
 
 			Assert.Contains( "Battle step : battle", run.log.ToString() );
 			Assert.Equal( ActorSpec.TYPE.M_LADY, GameRun.config.actorTypeMyself );

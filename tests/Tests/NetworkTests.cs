@@ -43,9 +43,13 @@ public class NetworkTests
 			Assert.Equal( 7, GameRun.config.playerLvEnemy );
 			Assert.Equal( "Bob さん(Lv7)から対戦を挑まれました。".Replace( " ", "" ), CmnWindow.GetInstance().m_text.text );
 
+			bob.Rpc( BOB_VIEW, "SetInput", I( BOB_VIEW ), I( 0 ), F( 0 ), F( 0 ), F( 0 ), F( 1 ) );	// before his actor is ready: not applied
 			run.Run( "key Return", "wait 150" );			// accept: character select
+			CharaSelController cs = GameObject.Find( "CharaSelMain" ).GetComponent<CharaSelController>();
+			Assert.False( cs.m_goRivalDecide.activeSelf );
 			bob.Rpc( BOB_VIEW, "SetCharaSelInfo", I( BOB_VIEW ), I( ( int )ActorSpec.TYPE.BLUE_TEARS ), I( 1 ) );
 			Settle( run );
+			Assert.True( cs.m_goRivalDecide.activeSelf );	// his decision shows here
 			run.Run( "key Return", "wait 200" );			// Ichika
 			Assert.Equal( ActorSpec.TYPE.BLUE_TEARS, GameRun.config.actorTypeEnemy );
 			Assert.True( GameRun.config.isActorDecideEnemy );
