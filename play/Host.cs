@@ -1,5 +1,5 @@
 // The start: plays Unity's part. It registers the scenes and prefabs, loads the first scene, runs frames and
-// reads typed commands: wait N, key NAME, hold NAME N, type TEXT, show, quit.
+// reads typed commands: wait N, key NAME, hold NAME N, type TEXT, click TEXT, show, quit.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -25,6 +25,8 @@ public static class Host
 		Engine.RegisterPrefab( "LobbyPlayerFrame", LobbyScene.PlayerFrame );
 		Prefabs.Register();
 		Engine.RegisterPrefab( "Prefabs/Debug/PhotonDebugPrefab", Prefabs.PhotonDebug );
+		Engine.RegisterScene( "DebugTest", DebugScene.Load );
+		Engine.RegisterPrefab( "Prefabs/Debug/NetworkDebugPrefab", Prefabs.NetworkDebug );
 		Engine.RegisterPrefab( "MenuSubCursor", MenuScene.SubCursor );
 		Engine.RegisterPrefab( "MenuOptCursor", MenuScene.OptCursor );
 		Engine.RegisterPrefab( "MenuOptReturn", MenuScene.OptReturn );
@@ -69,13 +71,19 @@ public static class Host
 				Frames( 1 );
 			}
 			break;
+		case "click":		// the OnGUI button with this text, in the next frame
+			GUI.pressed = arg;
+			Frames( 1 );
+			if ( GUI.pressed != null ) Engine.log.WriteLine( "no OnGUI button: " + arg );
+			GUI.pressed = null;
+			break;
 		case "show":
 			Engine.log.Write( Show() );
 			break;
 		case "quit":
 			return false;
 		default:
-			Engine.log.WriteLine( "unknown command: " + line.Trim() + " (wait N, key NAME, hold NAME N, type TEXT, show, quit)" );
+			Engine.log.WriteLine( "unknown command: " + line.Trim() + " (wait N, key NAME, hold NAME N, type TEXT, click TEXT, show, quit)" );
 			break;
 		}
 		return !Engine.isQuit;
@@ -94,7 +102,8 @@ public static class Host
 		}
 	}
 
-	/// <summary>what the screen would show: every active object that draws and is not scaled to nothing, with its label text or sprite name</summary>
+	/// <summary>what the screen would show: every active object that draws and is not scaled to nothing, with its label text or
+	/// sprite name, then what OnGUI drew in the last frame (labels, &lt;buttons&gt;, [text fields])</summary>
 	public static string Show() {
 		StringBuilder sb = new StringBuilder( "--- " + Engine.sceneName + " frame " + Engine.frameCount + "\n" );
 		foreach ( GameObject go in Engine.Objects() ) {
@@ -110,6 +119,7 @@ public static class Host
 				sb.Append( Path( go.transform ) ).Append( " : " ).Append( what ).Append( '\n' );
 			}
 		}
+		foreach ( string drawn in GUI.drawn ) sb.Append( "OnGUI : " ).Append( drawn ).Append( '\n' );
 		return sb.ToString();
 	}
 

@@ -114,4 +114,12 @@ public static class Prefabs
 		root.AddComponent<PhotonActorDebug>();
 		return root;
 	}
+
+	// NetworkControllerDebug's player, a scene reference of the debug scene
+	public static GameObject NetworkDebug() {
+		GameObject root = Go( "NetworkDebugPrefab" );
+		root.AddComponent<NetworkView>();
+		root.AddComponent<NetworkPlayerDebug>();
+		return root;
+	}
 }

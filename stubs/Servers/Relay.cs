@@ -1,5 +1,6 @@
 // Stand-in for the Photon cloud: a relay on 127.0.0.1 that keeps rooms and players, lists rooms to the clients in
-// the lobby and forwards instantiations and RPCs to the other players of a room. One JSON message a line over TCP.
+// the lobby and forwards instantiations and RPCs to the other players of a room. A room keeps its instantiations
+// (the room cache) for the players who join later, until their owner leaves. One JSON message a line over TCP.
 using System.Net;
 using System.Net.Sockets;
 using System.Text.Json;
@@ -21,6 +22,7 @@ public class Relay
 		public int maxPlayers = 2;
 		public JsonObject props = new JsonObject();
 		public List<Client> members = new List<Client>();
+		public List<KeyValuePair<Client, JsonObject>> cache = new List<KeyValuePair<Client, JsonObject>>();
 		public int nextActor = 1;
 	}
 
@@ -96,6 +98,7 @@ public class Relay
 		JsonObject joined = RoomState( "joinedRoom", r );
 		joined[ "actorNr" ] = c.actorNr;
 		c.Send( joined );
+		foreach ( var cached in r.cache ) c.Send( ( JsonObject )cached.Value.DeepClone() );
 		foreach ( Client o in r.members ) { if ( o != c ) o.Send( RoomState( "playerJoined", r ) ); }
 		BroadcastRoomList();
 	}
@@ -104,6 +107,7 @@ public class Relay
 		Room r = c.room;
 		if ( r == null ) return;
 		r.members.Remove( c );
+		r.cache.RemoveAll( cached => cached.Key == c );
 		c.room = null;
 		foreach ( Client o in r.members ) o.Send( RoomState( "playerLeft", r ) );
 		if ( r.members.Count == 0 ) m_rooms.Remove( r.name );
@@ -150,6 +154,7 @@ public class Relay
 		case "instantiate":
 		case "rpc":
 			if ( c.room != null ) {
+				if ( ( string )msg[ "op" ] == "instantiate" ) c.room.cache.Add( new KeyValuePair<Client, JsonObject>( c, ( JsonObject )msg.DeepClone() ) );
 				foreach ( Client o in c.room.members ) { if ( o != c ) o.Send( ( JsonObject )msg.DeepClone() ); }
 			}
 			break;

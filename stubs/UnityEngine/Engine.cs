@@ -65,6 +65,7 @@ namespace UnityEngine
 			s_buildingAsset = false;
 			errorCount = 0;
 			isQuit = false;
+			Debug.isDebugBuild = false;
 			sceneName = "";
 			frameCount = 0;
 			Time.Reset();

@@ -110,7 +110,8 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static bool isDebugBuild { get { return false; } }
+		/// <summary>host API: true only where a scene is started as the editor starts it (tests/Harness with a scene name)</summary>
+		public static bool isDebugBuild;
 		public static void Log( object message ) { Engine.log.WriteLine( message ); }
 		public static void LogWarning( object message ) { Engine.log.WriteLine( "Warning: " + message ); }
 		public static void LogError( object message ) { Engine.log.WriteLine( "Error: " + message ); }

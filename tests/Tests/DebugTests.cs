@@ -8,8 +8,7 @@ public class DebugTests
 {
 	// the Battle scene opened with no battle mode: the debug menu; down moves to the next item
 	static GameRun DebugMenuPick( GameRun run, int item ) {
-		run.BootMenu();
-		Engine.LoadScene( "Battle" );
+		run.BootMenu( "Battle" );
 		run.Run( "wait 5" );
 		Assert.Contains( "DebugMenu/Cursor0 : sprite BattleDebugMenuCursor", run.Show() );
 		for ( int i = 0; i < item; i++ ) run.Run( "key DownArrow", "wait 15" );
@@ -29,10 +28,12 @@ public class DebugTests
 	}
 
 	[Fact]
-	public void DebugMenu_MockRivalHasNoInputAndExitQuits() {
+	public void DebugMenu_MockRivalHasNoInput_CameraKeysAndExitQuits() {
 		using ( GameRun run = FightTests.MockBattle( new GameRun() ) ) {
 			Assert.Equal( ActorInput.TYPE.DEBUG, FightTests.rival.inputType );
 			Assert.Equal( ActorInput.TYPE.USER, FightTests.player.inputType );
+			run.Run( "key 2" );			// a debug build's camera keys
+			Assert.Equal( BattleCamera.MODE.RESULT, Object.FindObjectsOfType<BattleController>( false ).Single().m_camera.m_mode );
 		}
 		using ( GameRun run = DebugMenuPick( new GameRun(), 5 ) ) {
 			Assert.True( Engine.isQuit );
@@ -53,24 +54,14 @@ public class DebugTests
 		}
 	}
 
-	// a test scene: objects with the debug scripts, built as a scene would hold them
-	static GameRun TestScene( System.Action build ) {
-		GameRun run = new GameRun();
-		Engine.Reset();
-		Host.Register();
-		Engine.RegisterScene( "DebugTest", build );
-		Engine.LoadScene( "DebugTest" );
-		run.Run( "wait 1" );
-		return run;
+	// play's debug scene, opened as tests/Harness opens it
+	static GameRun DebugScene() {
+		return new GameRun().BootMenu( "DebugTest" ).Run( "wait 1" );
 	}
 
 	[Fact]
 	public void LaunchDebug_FiresTheChosenBulletOnAKey() {
-		using ( GameRun run = TestScene( () => {
-			LaunchDebug l = Add<LaunchDebug>( "Launcher" );
-			l.m_bulletPrefab = Engine.GetPrefab( "Prefabs/Bullets/Missile" );
-			l.m_type = BulletSpec.TYPE.BT_MISSILE;
-		} ) ) {
+		using ( GameRun run = DebugScene() ) {
 			Assert.Empty( Object.FindObjectsOfType<BulletController>( false ) );
 			run.Run( "key Z", "wait 1" );
 			Assert.Equal( BulletSpec.TYPE.BT_MISSILE, Object.FindObjectsOfType<BulletController>( false ).Single().GetSpec().type );
@@ -79,7 +70,7 @@ public class DebugTests
 
 	[Fact]
 	public void PauseTest_TogglesThePauseOnAKey() {
-		using ( GameRun run = TestScene( () => Add<PauseTest>( "Pause" ) ) ) {
+		using ( GameRun run = DebugScene() ) {
 			run.Run( "key P" );
 			Assert.True( GameRun.config.isPause );
 			run.Run( "key P" );
@@ -89,7 +80,7 @@ public class DebugTests
 
 	[Fact]
 	public void SoundDebug_KeysReachTheSoundManager() {
-		using ( GameRun run = TestScene( () => Add<SoundDebug>( "Sound" ) ) ) {
+		using ( GameRun run = DebugScene() ) {
 			SoundManager sm = SoundManager.GetInstance();
 			run.Run( "key C" );
 			Assert.True( sm.isPlayingBgm );
@@ -107,11 +98,9 @@ public class DebugTests
 
 	[Fact]
 	public void WwwDebug_ButtonRequestsTheChatServer() {
-		TestServers.Start();
-		using ( GameRun run = TestScene( () => Add<WwwDebug>( "Www" ) ) ) {
-			Assert.Contains( "<Send>", GUI.drawn );
-			GUI.pressed = "Send";
-			run.Run( "wait 3" );
+		using ( GameRun run = DebugScene() ) {
+			Assert.Contains( "OnGUI : <Send>", run.Show() );
+			run.Run( "click Send", "wait 3" );
 			Assert.Contains( "Request Chat Server", run.log.ToString() );
 			Assert.Contains( "log: [", run.log.ToString() );
 		}
@@ -119,30 +108,19 @@ public class DebugTests
 
 	[Fact]
 	public void PhotonDebug_JoinsARoomAndShoutsThroughTheRelay() {
-		TestServers.Start();
-		using ( GameRun run = TestScene( () => Add<PhotonControllerDebug>( "Photon" ) ) ) {
+		using ( GameRun run = DebugScene() ) {
 			for ( int i = 0; i < 20 && !GUI.drawn.Contains( "<Shout!>" ); i++ ) { System.Threading.Thread.Sleep( 50 ); run.Run( "wait 1" ); }
 			Assert.Contains( "Joined", GUI.drawn );
 			Assert.Single( Object.FindObjectsOfType<PhotonActorDebug>( false ), a => a.isControllable );
-			GUI.pressed = "Shout!";
-			run.Run( "wait 2" );
+			run.Run( "click Shout!", "wait 1" );
 			Assert.Contains( "Shout! PhotonDebugPrefab(Clone)", run.log.ToString() );
 		}
 	}
 
 	[Fact]
 	public void LegacyNetworkDebug_HostsAndMovesItsPlayer() {
-		using ( GameRun run = TestScene( () => {
-			Engine.RegisterPrefab( "DebugPlayer", () => {
-				GameObject p = Go( "DebugPlayer" );
-				p.AddComponent<NetworkView>();
-				p.AddComponent<NetworkPlayerDebug>();
-				return p;
-			} );
-			Add<NetworkControllerDebug>( "Network" ).m_prefab = Engine.GetPrefab( "DebugPlayer" );
-		} ) ) {
-			GUI.pressed = "host";
-			run.Run( "wait 2" );
+		using ( GameRun run = DebugScene() ) {
+			run.Run( "click host", "wait 1" );
 			NetworkPlayerDebug player = Object.FindObjectsOfType<NetworkPlayerDebug>( false ).Single();
 			run.Run( "hold RightArrow 10", "key Space", "wait 1" );
 			Assert.True( player.transform.localPosition.x > 0f );
@@ -152,21 +130,7 @@ public class DebugTests
 
 	[Fact]
 	public void CollisionAndTriggerDebug_LogTheirContacts() {
-		using ( GameRun run = TestScene( () => {
-			BoxCollider floor = Add<BoxCollider>( "Floor" );
-			floor.size = new Vector3( 10f, 1f, 10f );
-			GameObject falling = Go( "Falling" );
-			falling.transform.position = new Vector3( 0f, 2f, 0f );
-			falling.AddComponent<BoxCollider>();
-			falling.AddComponent<Rigidbody>();
-			falling.AddComponent<FallTest>();
-			SphereCollider trigger = Add<SphereCollider>( "Trigger" );
-			trigger.isTrigger = true;
-			trigger.transform.position = new Vector3( 5f, 0f, 0f );
-			trigger.gameObject.AddComponent<Rigidbody>();
-			trigger.gameObject.AddComponent<DebugCollider>();
-			Add<BoxCollider>( "Hero" ).transform.position = new Vector3( 5.5f, 0f, 0f );
-		} ) ) {
+		using ( GameRun run = DebugScene() ) {
 			run.Run( "wait 20" );
 			Assert.Contains( "hit hero trigger enter.", run.log.ToString() );
 			Assert.Contains( "Enter", run.log.ToString().Split( '\n' ) );
@@ -177,7 +141,7 @@ public class DebugTests
 
 	[Fact]
 	public void StageControllerDebug_LoadsTheTestStage() {
-		using ( GameRun run = TestScene( () => Add<StageControllerDebug>( "Stage" ) ) ) {
+		using ( GameRun run = DebugScene() ) {
 			run.Run( "wait 2" );
 			Assert.NotNull( GameObject.Find( "arena" ) );
 		}

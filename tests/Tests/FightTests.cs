@@ -6,8 +6,7 @@ public class FightTests
 {
 	// a practice battle with the debug menu's still rival (VS MOCK), both Ichika, at the start of the fight
 	public static GameRun MockBattle( GameRun run ) {
-		run.BootMenu();
-		Engine.LoadScene( "Battle" );
+		run.BootMenu( "Battle" );
 		run.Run( "wait 5", "key DownArrow", "wait 5", "key Return", "wait 150", "key Return", "wait 30", "key Return", "wait 420" );
 		Assert.Contains( "Battle step : battle", run.log.ToString() );
 		return run;

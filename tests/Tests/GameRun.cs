@@ -19,8 +19,8 @@ public class GameRun : IDisposable
 
 	/// <summary>starts as play does, at the logo</summary>
 	public GameRun Boot() { Host.Boot(); return this; }
-	/// <summary>starts at the main menu, behind the serial check</summary>
-	public GameRun BootMenu() { Harness.Boot(); return this; }
+	/// <summary>starts at the main menu, behind the serial check, or at the named scene as the editor does</summary>
+	public GameRun BootMenu( string scene = null ) { Harness.Boot( scene ); return this; }
 
 	public GameRun Run( params string[] commands ) {
 		foreach ( string c in commands ) Host.Execute( c );
