@@ -1,6 +1,6 @@
 // The debug scene ("DebugTest"): each debug script on its own object, as a test scene of the project holds them.
-// Opened by tests/Harness with its name; no start of play opens it. The objects stand above the test stage that
-// StageControllerDebug loads, so that only their own colliders meet.
+// Opened by tests/Harness with its name; no start of play opens it. The moving objects stand above the test stage
+// that StageControllerDebug loads, so that only their own colliders meet.
 using UnityEngine;
 using static Build;
 
@@ -19,16 +19,17 @@ public static class DebugScene
 		floor.size = new Vector3( 4f, 1f, 4f );
 		Body<FallTest>( "FallTest", new Vector3( 0f, 12f, 0f ) );
 
+		// touched by a box, and by LaunchDebug's bullets, which set out from the origin (their prefab's place)
 		SphereCollider trigger = Add<SphereCollider>( "DebugCollider" );
 		trigger.isTrigger = true;
-		trigger.transform.position = new Vector3( 10f, 10f, 0f );
+		trigger.transform.position = new Vector3( 0f, 0.55f, 1.5f );
 		trigger.gameObject.AddComponent<Rigidbody>();
 		trigger.gameObject.AddComponent<DebugCollider>();
-		Add<BoxCollider>( "Hero" ).transform.position = new Vector3( 10.5f, 10f, 0f );
+		Add<BoxCollider>( "Hero" ).transform.position = new Vector3( 0.6f, 0.55f, 1.5f );
 
 		Add<PauseTest>( "PauseTest" );
 		LaunchDebug launcher = Add<LaunchDebug>( "LaunchDebug" );
-		launcher.transform.position = new Vector3( 0f, 10f, 20f );
+		launcher.transform.position = new Vector3( 0f, 0f, -2f );
 		launcher.m_bulletPrefab = Engine.GetPrefab( "Prefabs/Bullets/Missile" );
 		launcher.m_type = BulletSpec.TYPE.BT_MISSILE;
 		Add<SoundDebug>( "SoundDebug" );
