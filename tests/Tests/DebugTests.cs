@@ -2,7 +2,6 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using static Build;
 
 public class DebugTests
 {
