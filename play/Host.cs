@@ -60,7 +60,7 @@ public static class Host
 			break;
 		case "hold": {
 				string[] a = arg.Split( ' ' );
-				int n = int.Parse( a[ 1 ] );
+				int n = int.Parse( a.Length > 1 ? a[ 1 ] : "" );
 				Input.Press( Input.Parse( a[ 0 ] ), n );
 				Frames( n );
 			}

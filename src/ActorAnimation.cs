@@ -219,6 +219,9 @@ public class ActorAnimation : CmnBase
 				{
 					animState.speed = 1000.0f;
 				}
+			}else
+			{
+				animState.speed = 1.0f;
 			}
 			//クロスフェード
 			if(animData.fadeLength > 0.0f && _endTime > 0.0f)

@@ -87,6 +87,14 @@ public class ActorInput
 			{
 				state = state | (uint)KEY_STATE.ATK_RIGHT;
 			}
+			if (isHigh)
+			{
+				state = state | (uint)KEY_STATE.IS_HIGH;
+			}
+			if (isDown)
+			{
+				state = state | (uint)KEY_STATE.IS_DOWN;
+			}
 
 			return state;
 		}

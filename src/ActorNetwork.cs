@@ -21,7 +21,7 @@ public class ActorNetwork : Photon.MonoBehaviour {
 		m_controller = GetComponent<ActorController>();
 	}
 
-	// 自分のアクターの入力を相手へ送る : 前回から溜まったキー入力と移動、シールド
+	// 自分のアクターの入力を相手へ送る : 前回から溜まったキー入力と高さ・ダウン、移動、シールド
 	void LateUpdate(){
 		PhotonView view = photonView;
 		InputByUser user = m_controller.m_inputByUser;
@@ -29,6 +29,8 @@ public class ActorNetwork : Photon.MonoBehaviour {
 		if( m_controller.actorType == ActorSpec.TYPE.NO ) return;		// キャラが決まってから
 
 		uint keyState = user.keyState;
+		if( m_controller.isHigh ) keyState |= (uint)ActorInput.KEY_STATE.IS_HIGH;		// 高さとダウンも : 相手側の InputByNetwork が見る
+		if( m_controller.isDown ) keyState |= (uint)ActorInput.KEY_STATE.IS_DOWN;
 		Vector3 move = user.move;
 		view.RPC( "SetInput", PhotonTargets.Others, view.viewID, (int)keyState, move.x, move.y, move.z, m_controller.shieldRate );
 	}

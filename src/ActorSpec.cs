@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class ActorSpec
@@ -137,19 +138,19 @@ public class ActorSpec
 				m_specs[type] = new Spec();
 				m_specs[type].type = type;
 				m_specs[type].charaName = xmlLoader.GetString((int)type, "charaName");
-				m_specs[type].resistRateHorizontal = float.Parse(xmlLoader.GetString((int)type, "resistRateHorizontal"));
-				m_specs[type].resistRateVertical = float.Parse(xmlLoader.GetString((int)type, "resistRateVertical"));
-				m_specs[type].movePower = float.Parse(xmlLoader.GetString((int)type, "movePower"));
-				m_specs[type].moveUpPower = float.Parse(xmlLoader.GetString((int)type, "moveUpPower"));
-				m_specs[type].moveDownPower = float.Parse(xmlLoader.GetString((int)type, "moveDownPower"));
-				m_specs[type].rotatePower = float.Parse(xmlLoader.GetString((int)type, "rotatePower"));
-				m_specs[type].closedLength = float.Parse(xmlLoader.GetString((int)type, "closedLength"));
-				m_specs[type].closedDashPower = float.Parse(xmlLoader.GetString((int)type, "closedDashPower"));
+				m_specs[type].resistRateHorizontal = float.Parse(xmlLoader.GetString((int)type, "resistRateHorizontal"), CultureInfo.InvariantCulture);
+				m_specs[type].resistRateVertical = float.Parse(xmlLoader.GetString((int)type, "resistRateVertical"), CultureInfo.InvariantCulture);
+				m_specs[type].movePower = float.Parse(xmlLoader.GetString((int)type, "movePower"), CultureInfo.InvariantCulture);
+				m_specs[type].moveUpPower = float.Parse(xmlLoader.GetString((int)type, "moveUpPower"), CultureInfo.InvariantCulture);
+				m_specs[type].moveDownPower = float.Parse(xmlLoader.GetString((int)type, "moveDownPower"), CultureInfo.InvariantCulture);
+				m_specs[type].rotatePower = float.Parse(xmlLoader.GetString((int)type, "rotatePower"), CultureInfo.InvariantCulture);
+				m_specs[type].closedLength = float.Parse(xmlLoader.GetString((int)type, "closedLength"), CultureInfo.InvariantCulture);
+				m_specs[type].closedDashPower = float.Parse(xmlLoader.GetString((int)type, "closedDashPower"), CultureInfo.InvariantCulture);
 				m_specs[type].lifeMax = int.Parse(xmlLoader.GetString((int)type, "lifeMax"));
-				m_specs[type].recoverDownResist = float.Parse(xmlLoader.GetString((int)type, "recoverDownResist"));
-				m_specs[type].recoverL = float.Parse(xmlLoader.GetString((int)type, "recoverL"));
-				m_specs[type].recoverC = float.Parse(xmlLoader.GetString((int)type, "recoverC"));
-				m_specs[type].recoverR = float.Parse(xmlLoader.GetString((int)type, "recoverR"));
+				m_specs[type].recoverDownResist = float.Parse(xmlLoader.GetString((int)type, "recoverDownResist"), CultureInfo.InvariantCulture);
+				m_specs[type].recoverL = float.Parse(xmlLoader.GetString((int)type, "recoverL"), CultureInfo.InvariantCulture);
+				m_specs[type].recoverC = float.Parse(xmlLoader.GetString((int)type, "recoverC"), CultureInfo.InvariantCulture);
+				m_specs[type].recoverR = float.Parse(xmlLoader.GetString((int)type, "recoverR"), CultureInfo.InvariantCulture);
 				m_specs[type].attackL = GetBulletType(xmlLoader.GetString((int)type, "attackL"));
 				m_specs[type].attackC = GetBulletType(xmlLoader.GetString((int)type, "attackC"));
 				m_specs[type].attackR = GetBulletType(xmlLoader.GetString((int)type, "attackR"));

@@ -161,6 +161,10 @@ public class BattleController : CmnBase
                 m_seqBegin.SetBegin();
                 break;
             case STEP.BATTLE:
+                if (m_stepHis == STEP.PAUSE)
+                {
+                    break;      // ポーズからの再開 : BGM は PauseBgm(false) で続きから
+                }
                 Log.Info("Battle step : battle");
                 for (int i = 0; i < m_playerList.Count; i++)
                 {
@@ -747,6 +751,16 @@ public class BattleController : CmnBase
                     m_warningController.canClose = true;
                     m_stageAo = null;
                     m_goCurtain.SetActive(false);
+                    m_stageRp.RenderProbe();
+                    if (m_stageIsShielded)
+                    {
+                        GameObject go = GameObject.Find("arena");
+                        if (go != null)
+                        {
+                            m_stageController = go.GetComponent<StageController>();
+                            m_stageController.isShielded = true;
+                        }
+                    }
                 }
             }
             if (m_warningController.isEnd)

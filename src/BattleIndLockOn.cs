@@ -84,7 +84,7 @@ public class BattleIndLockOn : CmnBase {
 
     void    UpdateScale( float _enemyFar )
     {
-        float         scale = _enemyFar / (m_closedLength - BattleCamera.NEAR_DISTANCE) * (1.0f - RING_IN_MIN) + RING_IN_MIN;
+        float         scale = (_enemyFar - BattleCamera.NEAR_DISTANCE) / (m_closedLength - BattleCamera.NEAR_DISTANCE) * (1.0f - RING_IN_MIN) + RING_IN_MIN;
         if ( scale > 1.0f ) scale = 1.0f;
         if ( scale < RING_IN_MIN ) scale = RING_IN_MIN;
 

@@ -94,6 +94,11 @@ public class BattleIndShield : CmnBase {
             SoundManager.GetInstance().Stop( SE_WARNING );
             m_seWarningAs = null;
         }
+        if ( m_seChargeAs != null )
+        {
+            SoundManager.GetInstance().Stop( SE_CHARGE );
+            m_seChargeAs = null;
+        }
     }
 
     void    Awake()

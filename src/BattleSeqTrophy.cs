@@ -215,8 +215,8 @@ public class BattleSeqTrophy : CmnBase
 			if( playerConfig.nbWinNet >= 5 && !playerConfig.trophyList[(int)MenuTrophyTbl.TYPE.NetWin5] ) return MenuTrophyTbl.TYPE.NetWin5;
 
 			// 連続勝利
-			if( playerConfig.nbWinNetCont >= 10 && !playerConfig.trophyList[(int)MenuTrophyTbl.TYPE.NetCont5] ) return MenuTrophyTbl.TYPE.NetCont5;
-			if( playerConfig.nbWinNetCont >= 5 && !playerConfig.trophyList[(int)MenuTrophyTbl.TYPE.NetCont3] ) return MenuTrophyTbl.TYPE.NetCont3;
+			if( playerConfig.nbWinNetCont >= 5 && !playerConfig.trophyList[(int)MenuTrophyTbl.TYPE.NetCont5] ) return MenuTrophyTbl.TYPE.NetCont5;
+			if( playerConfig.nbWinNetCont >= 3 && !playerConfig.trophyList[(int)MenuTrophyTbl.TYPE.NetCont3] ) return MenuTrophyTbl.TYPE.NetCont3;
 
 			// キャラで勝利
 			if( battleRecord.isWin )

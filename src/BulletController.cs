@@ -425,7 +425,7 @@ public class BulletController : CmnBase {
         Vector3 target = pos - transform.position;
 
         // 近くなっていたら何もしない
-        if (target.sqrMagnitude < 1f * 1f * 0.25f || m_spec.homingRate == 0.0f) {
+        if (target.sqrMagnitude < 1f * 1f * 0.25f || m_homingRate == 0.0f) {
             return;
         }
 
@@ -441,7 +441,7 @@ public class BulletController : CmnBase {
         est.y = targetRot.eulerAngles.y - ef.y;
         est.z = targetRot.eulerAngles.z - ef.z;
         Utility.RepairEuler(ref est); // 180を超えていたら、マイナスに補正.
-        float homingRate = m_spec.homingRate * CmnBase.GetDeltaTime();
+        float homingRate = m_homingRate * CmnBase.GetDeltaTime();
         if (est.x > homingRate) {
             est.x = homingRate;
         }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class BulletSpec {
 	public enum TYPE {
@@ -149,26 +150,26 @@ public class BulletSpec {
 				m_specs[type].costL = int.Parse(loader.GetString(i, "costL"));
 				m_specs[type].costC = int.Parse(loader.GetString(i, "costC"));
 				m_specs[type].costR = int.Parse(loader.GetString(i, "costR"));
-				m_specs[type].velocity = float.Parse(loader.GetString(i, "velocity"));
-				m_specs[type].fireVelocity = float.Parse(loader.GetString(i, "fireVelocity"));
-				m_specs[type].downVelocity = float.Parse(loader.GetString(i, "downVelocity"));
-				m_specs[type].impactVelocity = float.Parse(loader.GetString(i, "impactVelocity"));
-				m_specs[type].size = float.Parse(loader.GetString(i, "size"));
+				m_specs[type].velocity = float.Parse(loader.GetString(i, "velocity"), CultureInfo.InvariantCulture);
+				m_specs[type].fireVelocity = float.Parse(loader.GetString(i, "fireVelocity"), CultureInfo.InvariantCulture);
+				m_specs[type].downVelocity = float.Parse(loader.GetString(i, "downVelocity"), CultureInfo.InvariantCulture);
+				m_specs[type].impactVelocity = float.Parse(loader.GetString(i, "impactVelocity"), CultureInfo.InvariantCulture);
+				m_specs[type].size = float.Parse(loader.GetString(i, "size"), CultureInfo.InvariantCulture);
 				m_specs[type].damage = int.Parse(loader.GetString(i, "damage"));
 				m_specs[type].downPower  = int.Parse(loader.GetString(i, "downPower"));
-				m_specs[type].hitStanTime = float.Parse(loader.GetString(i, "hitStanTime"));
-				m_specs[type].hitStopTime = float.Parse(loader.GetString(i, "hitStopTime"));
+				m_specs[type].hitStanTime = float.Parse(loader.GetString(i, "hitStanTime"), CultureInfo.InvariantCulture);
+				m_specs[type].hitStopTime = float.Parse(loader.GetString(i, "hitStopTime"), CultureInfo.InvariantCulture);
 				m_specs[type].nbHit = int.Parse(loader.GetString(i, "nbHit"));
-				m_specs[type].hitContTime = float.Parse(loader.GetString(i, "hitContTime"));
-				m_specs[type].homingRate = float.Parse(loader.GetString(i, "homingRate"));
-				m_specs[type].lifeTime = float.Parse(loader.GetString(i, "lifeTime"));
-				m_specs[type].readyTime = float.Parse(loader.GetString(i, "readyTime"));
-				m_specs[type].enableWaitTime = float.Parse(loader.GetString(i, "enableWaitTime"));
-				m_specs[type].aimTime = float.Parse(loader.GetString(i, "aimTime"));
-				m_specs[type].stanTime = float.Parse(loader.GetString(i, "stanTime"));
-				m_specs[type].disableTime = float.Parse(loader.GetString(i, "disableTime"));
-				m_specs[type].keepTime = float.Parse(loader.GetString(i, "keepTime"));
-				m_specs[type].noDamageTime = float.Parse(loader.GetString(i, "noDamageTime"));
+				m_specs[type].hitContTime = float.Parse(loader.GetString(i, "hitContTime"), CultureInfo.InvariantCulture);
+				m_specs[type].homingRate = float.Parse(loader.GetString(i, "homingRate"), CultureInfo.InvariantCulture);
+				m_specs[type].lifeTime = float.Parse(loader.GetString(i, "lifeTime"), CultureInfo.InvariantCulture);
+				m_specs[type].readyTime = float.Parse(loader.GetString(i, "readyTime"), CultureInfo.InvariantCulture);
+				m_specs[type].enableWaitTime = float.Parse(loader.GetString(i, "enableWaitTime"), CultureInfo.InvariantCulture);
+				m_specs[type].aimTime = float.Parse(loader.GetString(i, "aimTime"), CultureInfo.InvariantCulture);
+				m_specs[type].stanTime = float.Parse(loader.GetString(i, "stanTime"), CultureInfo.InvariantCulture);
+				m_specs[type].disableTime = float.Parse(loader.GetString(i, "disableTime"), CultureInfo.InvariantCulture);
+				m_specs[type].keepTime = float.Parse(loader.GetString(i, "keepTime"), CultureInfo.InvariantCulture);
+				m_specs[type].noDamageTime = float.Parse(loader.GetString(i, "noDamageTime"), CultureInfo.InvariantCulture);
 				m_specs[type].nbCreate = int.Parse(loader.GetString(i, "nbCreate"));
 				m_specs[type].nbCreateLoc = int.Parse(loader.GetString(i, "nbCreateLoc"));
 				m_specs[type].transformTbl = new string[m_specs[type].nbCreateLoc];
@@ -176,11 +177,11 @@ public class BulletSpec {
 				m_specs[type].createAngTbl = new Vector3[m_specs[type].nbCreateLoc];
 				for(int j = 0; j < m_specs[type].nbCreateLoc; j++) {
 					m_specs[type].transformTbl[j] = loader.GetString(i, "transform" + (j + 1).ToString());
-					m_specs[type].createPosTbl[j].x = float.Parse(loader.GetString(i, "createPos" + (j + 1).ToString() + "X"));
-					m_specs[type].createPosTbl[j].y = float.Parse(loader.GetString(i, "createPos" + (j + 1).ToString() + "Y"));
-					m_specs[type].createPosTbl[j].z = float.Parse(loader.GetString(i, "createPos" + (j + 1).ToString() + "Z"));
-					m_specs[type].createAngTbl[j].x = float.Parse(loader.GetString(i, "createAng" + (j + 1).ToString() + "X"));
-					m_specs[type].createAngTbl[j].y = float.Parse(loader.GetString(i, "createAng" + (j + 1).ToString() + "Y"));
+					m_specs[type].createPosTbl[j].x = float.Parse(loader.GetString(i, "createPos" + (j + 1).ToString() + "X"), CultureInfo.InvariantCulture);
+					m_specs[type].createPosTbl[j].y = float.Parse(loader.GetString(i, "createPos" + (j + 1).ToString() + "Y"), CultureInfo.InvariantCulture);
+					m_specs[type].createPosTbl[j].z = float.Parse(loader.GetString(i, "createPos" + (j + 1).ToString() + "Z"), CultureInfo.InvariantCulture);
+					m_specs[type].createAngTbl[j].x = float.Parse(loader.GetString(i, "createAng" + (j + 1).ToString() + "X"), CultureInfo.InvariantCulture);
+					m_specs[type].createAngTbl[j].y = float.Parse(loader.GetString(i, "createAng" + (j + 1).ToString() + "Y"), CultureInfo.InvariantCulture);
 					m_specs[type].createAngTbl[j].z = 0.0f;
 				}
 				m_specs[type].bulletPrefab = loader.GetString(i, "bulletPrefab");

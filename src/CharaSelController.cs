@@ -313,9 +313,14 @@ public class CharaSelController : CmnBase
                     CmnConfig.GetInstance().isActorDecideMyself = false;
                     SoundManager.GetInstance().PlaySe( "se_charasele_cansel_01", 0f );
                     m_step = STEP.MYSELF;
+                    for( int i = 0; i < m_cursorList.Count; i++ )
+                    {
+                        m_cursorList[ i ].isRivalMode = false;
+                    }
                     if( m_cursor != m_cursorMyself )
                     {
                         m_charaTexList[ m_cursorMyself ].tex.gameObject.GetComponent<Animation>().Play( "CharaSelCharaClose" );
+                        m_charaTexList[ m_cursor ].tex.gameObject.SetActive( true );
                         m_charaTexList[ m_cursor ].tex.gameObject.GetComponent<Animation>().Play( "CharaSelCharaOpen" );
                     }
                 }

@@ -26,6 +26,9 @@ public class ChatLogin : ServerBase
 
         yield return SendRequest<ChatLoginJson>(form);
 
-        _callback();
+        if (m_isSuccess)
+        {
+            _callback();
+        }
     }
 }

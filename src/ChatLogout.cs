@@ -17,7 +17,7 @@ public class ChatLogout : ServerBase
         WWWForm form = new WWWForm();
 
         yield return SendRequest<ChatLoginJson>(form);
-        if (_callback != null)
+        if (_callback != null && m_isSuccess)
         {
             _callback();
         }

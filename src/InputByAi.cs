@@ -170,7 +170,7 @@ public class InputByAi : CmnBase {
 		if(arrive != null) {
 			if(m_controller.state == ActorController.STATE.ATTACK) {
 				_input.isJump = true;
-			}else if(toBulletXZD < VERT_EVA_HORIZON_SIZE || arrive.GetSpec().isClosed == true) {
+			}else if(horHorizonSize < VERT_EVA_HORIZON_SIZE || arrive.GetSpec().isClosed == true) {
 				//弾が近ければ
 				//対象でジャンプ
 				if(m_controller.isHigh == true) {
@@ -318,14 +318,14 @@ public class InputByAi : CmnBase {
 		m_attackType = GetChooseAttackType();
 		m_bulletSpec = GetBulletSpec(m_attackType);
 		for(int i = 0; i < CHOOSE_ATTACK_RETRY; i++) {
-			if(!m_controller.actorState.IsUseAttackEnergy(m_bulletSpec.costL, m_bulletSpec.costC, m_bulletSpec.costR)) {
+			if(m_bulletSpec == null || !m_controller.actorState.IsUseAttackEnergy(m_bulletSpec.costL, m_bulletSpec.costC, m_bulletSpec.costR)) {
 				m_attackType = GetChooseAttackType();
 				m_bulletSpec = GetBulletSpec(m_attackType);
 			} else {
 				break;
 			}
 		}
-		if(!m_controller.actorState.IsUseAttackEnergy(m_bulletSpec.costL, m_bulletSpec.costC, m_bulletSpec.costR)) {
+		if(m_bulletSpec == null || !m_controller.actorState.IsUseAttackEnergy(m_bulletSpec.costL, m_bulletSpec.costC, m_bulletSpec.costR)) {
 			m_attackType = ActorController.ATTACK_TYPE.NO;
 			m_bulletSpec = null;
 		}

@@ -453,6 +453,8 @@ public class LobbyController : CmnBase
                 },
                 (int _resCode, string _msg) =>
                 {
+                    m_isChatLogouted = true;
+                    m_isChatLogined = false;
                 }));
     }
 

@@ -66,7 +66,7 @@ public class LobbyPlayerList : LobbyBtn
 		if(isAct && m_cursorTime <= 0)
 		{ 
 			int cursor = m_cursor;
-			if(m_playerList != null)
+			if(m_playerList != null && m_playerList.Count > 0)
 			{ 
 				if (Input.GetAxis("Vertical") > CURSOR_RATE)
 				{

@@ -29,6 +29,7 @@ public class MenuBase : CmnBase
 	private bool				m_isRev				= false;
 
 	protected void OnEnableBase() {
+		m_beginTime	= Time.realtimeSinceStartup;
 		m_isReady	= false;
 		m_cbList	= null;
 		m_upRepeatTime		= 0f;

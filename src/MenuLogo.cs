@@ -41,6 +41,7 @@ public class MenuLogo : MenuBase {
 		SetTweenAlpha( m_goBg,   ref m_bgAnim,   1f, 1f, 1f, UITweener.Method.EaseIn );
 		
 		m_isEnd  = false;
+		m_isDecide = false;
 	}
 	void Start () {
 	}

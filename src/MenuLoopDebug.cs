@@ -91,7 +91,7 @@ public class MenuLoopDebug : MenuBase {
 			for( int i=0; i<m_subCursorList.Count; i++ ){
 				int loc  = i - SUB_CURSOR_CENTER;
 				int type = GetType( loc - speed );
-				m_subCursorList[i].SetMove( MenuSubTbl.subMenuTbl[m_mainMenuCursor].sprNames[type], loc, loc-speed, (loc==SUB_CURSOR_CENTER) );
+				m_subCursorList[i].SetMove( MenuSubTbl.subMenuTbl[m_mainMenuCursor].sprNames[type], loc, loc-speed, (i==SUB_CURSOR_CENTER) );
 			}
 		}
 		

@@ -161,7 +161,7 @@ public class MenuReplay : MenuBase {
 		if ( m_cursorList.Count == 0 ) {
 			nextisReturn = 1;
 		}
-		if ( Mathf.Abs( Input.GetAxis("Horizontal") ) > 0.8f && m_btnTime <= 0.0f ) {
+		if ( Mathf.Abs( Input.GetAxis("Horizontal") ) > 0.8f && m_btnTime <= 0.0f && m_cursorList.Count > 0 ) {
 			nextisReturn = nextisReturn == 1 ? 0 : 1;
 			m_btnTime = BTN_TIME;
 		}

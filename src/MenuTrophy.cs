@@ -270,6 +270,7 @@ public class MenuTrophy : CmnBase
 		}
 		else
 		{
+			m_infoNum10.gameObject.SetActive(true);
 			m_infoNum10.spriteName = SPR_NUM_HEAD + (m_trophyNum / 10);	// 10の位
 			m_infoNum1.spriteName = SPR_NUM_HEAD + (m_trophyNum % 10);	// 1の位
 		}

@@ -13,13 +13,13 @@ public class NetworkControllerDebug : CmnBase
     public void OnServerInitialized()
     {
         this.m_isConnected = true;
-        Network.Instantiate(this.m_prefab, new Vector3(float.Parse(this.m_posX), 0f, float.Parse(this.m_posZ)), base.transform.rotation, 1);
+        Network.Instantiate(this.m_prefab, new Vector3(float.Parse(this.m_posX, System.Globalization.CultureInfo.InvariantCulture), 0f, float.Parse(this.m_posZ, System.Globalization.CultureInfo.InvariantCulture)), base.transform.rotation, 1);
     }
 
     public void OnConnectedToServer()
     {
         this.m_isConnected = true;
-        Network.Instantiate(this.m_prefab, new Vector3(float.Parse(this.m_posX), 0f, float.Parse(this.m_posZ)), base.transform.rotation, 1);
+        Network.Instantiate(this.m_prefab, new Vector3(float.Parse(this.m_posX, System.Globalization.CultureInfo.InvariantCulture), 0f, float.Parse(this.m_posZ, System.Globalization.CultureInfo.InvariantCulture)), base.transform.rotation, 1);
     }
 
     public void OnDisconnectedFromServer()

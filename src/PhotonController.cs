@@ -242,6 +242,14 @@ public class PhotonController : Photon.MonoBehaviour
 	}
 
 	/// <summary>
+	/// ランダム参加失敗 (空いているルームがない)
+	/// </summary>
+	void OnPhotonRandomJoinFailed()
+	{
+		m_isJoinFailure		= true;
+	}
+
+	/// <summary>
 	/// 接続失敗
 	/// </summary>
 	void OnConnectionFail()

@@ -31,8 +31,8 @@ public class RaceEntry : ServerBase
 
         yield return SendRequest<RaceEntryJson>(form);
 
-        //コールバック
-        if (_callback != null)
+        //コールバック (成功した時だけ)
+        if (_callback != null && m_isSuccess)
         {
 
             _callback();

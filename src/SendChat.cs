@@ -37,8 +37,8 @@ public class SendChat : ServerBase
 
         yield return SendRequest<SendChatJson>(form);
 
-        //コールバック
-        if (_callback != null)
+        //コールバック (成功した時だけ)
+        if (_callback != null && m_isSuccess)
         {
 
             _callback();

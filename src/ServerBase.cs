@@ -25,6 +25,7 @@ public abstract class ServerBase
     protected System.Action<int, string> m_errorCallback;
     protected string m_actionName = string.Empty;
     protected string m_paramStr = string.Empty;
+    protected bool m_isSuccess = false;
 
     protected ServerBase()
     {
@@ -42,7 +43,7 @@ public abstract class ServerBase
 
             yield return www.SendWebRequest();
 
-            if (www.isNetworkError)
+            if (www.isNetworkError || www.isHttpError)
             {
                 Debug.Log(www.error);
                 if (m_errorCallback != null)
@@ -54,9 +55,10 @@ public abstract class ServerBase
             {
                 T json = GetJSON<T>(www.downloadHandler.text);
 
-                if (json.res_code == RES_CODE_SUCCESS)
+                if (json != null && json.res_code == RES_CODE_SUCCESS)
                 {
                     Debug.Log("Request Success:" + m_actionName);
+                    m_isSuccess = true;
                     if( json.session_id != null )
                     {
                         m_sessionId = json.session_id;
@@ -68,10 +70,11 @@ public abstract class ServerBase
                 }
                 else
                 {
-                    Debug.LogError("Request Error:" + json.msg);
+                    string msg = json != null ? json.msg : www.downloadHandler.text;
+                    Debug.LogError("Request Error:" + msg);
                     if (m_errorCallback != null)
                     {
-                        m_errorCallback(json.res_code, json.msg);
+                        m_errorCallback(json != null ? json.res_code : RES_CODE_ERROR, msg);
                     }
                 }
             }
@@ -80,7 +83,14 @@ public abstract class ServerBase
 
     T GetJSON<T>(string _resultText ) where T : JsonBase
     {
-        T json = JsonUtility.FromJson<T>(_resultText);
+        T json = null;
+        try
+        {
+            json = JsonUtility.FromJson<T>(_resultText);
+        }
+        catch (ArgumentException)
+        {
+        }
         Debug.Log(m_actionName + ":" + (json != null ? json.res_code.ToString() : "null"));
         return json;
     }

@@ -288,7 +288,12 @@ namespace UnityEngine
 			IgnoreReadOnlyProperties = true,
 			NumberHandling = System.Text.Json.Serialization.JsonNumberHandling.AllowReadingFromString,
 		};
-		public static T FromJson<T>( string json ) { return System.Text.Json.JsonSerializer.Deserialize<T>( json, s_options ); }
+		/// <summary>as Unity's: nothing from an empty text, ArgumentException on text that is not JSON</summary>
+		public static T FromJson<T>( string json ) {
+			if ( string.IsNullOrEmpty( json ) ) return default( T );
+			try { return System.Text.Json.JsonSerializer.Deserialize<T>( json, s_options ); }
+			catch ( System.Text.Json.JsonException ex ) { throw new ArgumentException( "JSON parse error: " + ex.Message, ex ); }
+		}
 		public static string ToJson( object obj ) { return System.Text.Json.JsonSerializer.Serialize( obj, obj.GetType(), s_options ); }
 	}
 
