@@ -18,6 +18,15 @@ public class BootTests
 	}
 
 	[Fact]
+	public void TypedCommand_HoldWithoutItsCount_IsABadCommandAndPlayGoesOn() {
+		using ( GameRun run = new GameRun().Boot() ) {
+			Host.Run( new System.IO.StringReader( "hold Z\nwait 2\n" ) );
+			Assert.Contains( "bad command: ", run.log.ToString() );
+			Assert.Equal( 2, Engine.frameCount );
+		}
+	}
+
+	[Fact]
 	public void CmnConfig_SavedSettingsAreReadBackByANewStart() {
 		using ( GameRun run = new GameRun().BootMenu() ) {
 			GameRun.config.playerSetting.exp = 250;

@@ -145,4 +145,14 @@ public class DebugTests
 			Assert.NotNull( GameObject.Find( "arena" ) );
 		}
 	}
+
+	[Fact]
+	public void MenuLoopDebug_TheMiddleCursorIsTheActiveOneAfterAMove() {
+		using ( GameRun run = DebugScene() ) {
+			run.Run( "wait 30", "key DownArrow", "wait 30" );
+			Transform root = GameObject.Find( "MenuLoopDebug" ).transform.Find( "SubRoot" );
+			Assert.Equal( 7, root.childCount );
+			Assert.Equal( new[] { 3 }, Enumerable.Range( 0, 7 ).Where( i => root.GetChild( i ).GetComponent<MenuSubCursor>().m_goEff.activeSelf ).ToArray() );
+		}
+	}
 }

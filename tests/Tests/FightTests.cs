@@ -97,9 +97,23 @@ public class FightTests
 			run.Run( "key Return", "wait 30" );
 			Assert.False( GameRun.config.isPause );
 			Assert.True( SoundManager.GetInstance().isPlayingBgm );
+			Assert.Equal( 1, run.log.ToString().Split( "Battle step : battle" ).Length - 1 );		// resumed, not begun again
 
 			run.Run( "key Escape", "wait 30", "key RightArrow", "wait 10", "key Return", "wait 200" );
 			Assert.Equal( "Menu", Engine.sceneName );
+		}
+	}
+
+	[Fact]
+	public void Specs_ReadTheirDecimalsAlikeUnderACommaDecimalLocale() {
+		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo( "de-DE" );
+		try {
+			using ( GameRun run = new GameRun() ) {
+				Assert.Equal( 0.5f, new BulletSpec().specs[ BulletSpec.TYPE.BT_RAPID ].homingRate );
+			}
+		} finally {
+			System.Globalization.CultureInfo.CurrentCulture = culture;
 		}
 	}
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
 using UnityEngine;
@@ -96,10 +98,86 @@ public class LobbyTests
 	public void RaceEntry_ReachesTheServerAndCallsBack() {
 		using ( GameRun run = EnterLobby( new GameRun() ) ) {
 			bool called = false;
-			UnityEngine.Object.FindObjectsOfType<LobbyController>( false ).Single().StartCoroutine( new RaceEntry().Entry( () => called = true ) );
+			LobbyController lobby = UnityEngine.Object.FindObjectsOfType<LobbyController>( false ).Single();
+			lobby.StartCoroutine( new RaceEntry().Entry( () => called = true ) );
 			run.RealTime( 10 );
 			Assert.True( called );
 			Assert.Contains( "Request Success:RaceEntry.action", run.log.ToString() );
+
+			called = false;
+			ServerBase.m_sessionId = "lost";		// the server no longer knows the session: refused, no call back
+			lobby.StartCoroutine( new RaceEntry().Entry( () => called = true ) );
+			run.RealTime( 10 );
+			Assert.False( called );
+			Assert.Contains( "Request Error:not logged in", run.log.ToString() );
+		}
+	}
+
+	// a request of the game's web services to another address of the server
+	class Request : ServerBase
+	{
+		public Request( string _actionName ) { m_actionName = _actionName; }
+		public IEnumerator Send( Action<int, string> _errorCallback ) {
+			m_errorCallback = _errorCallback;
+			yield return SendRequest<JsonBase>( new WWWForm() );
+		}
+	}
+	class RequestHost : MonoBehaviour { }
+
+	[Fact]
+	public void ServerReply_AnHttpErrorOrATextThatIsNotJson_ReachesTheErrorCallback() {
+		using ( GameRun run = new GameRun() ) {
+			Engine.Reset();
+			MonoBehaviour host = new GameObject( "Host" ).AddComponent<RequestHost>();
+			List<string> errors = new List<string>();
+			host.StartCoroutine( new Request( "Missing.action" ).Send( ( code, msg ) => errors.Add( code + " " + msg ) ) );		// 404
+			host.StartCoroutine( new Request( "../~lobby/isVcState.html" ).Send( ( code, msg ) => errors.Add( code + " " + msg ) ) );	// 200, the version as text
+			run.RealTime( 60 );
+			Assert.Contains( "-1 HTTP/1.1 404 Not Found", errors );
+			Assert.Contains( "-1 1.0.0", errors );
+			Assert.Equal( 0, Engine.errorCount );
+		}
+	}
+
+	[Fact]
+	public void PlayerList_UpJustAfterTheLastRoomCloses_KeepsTheLobbyRunning() {
+		using ( GameRun run = EnterLobby( new GameRun() ) ) {
+			TestServers.Player bob = new TestServers.Player();
+			bob.Send( new JsonObject { [ "op" ] = "create", [ "max" ] = 2, [ "props" ] = new JsonObject {
+				[ "name" ] = new JsonObject { [ "s" ] = "Bob" }, [ "comment" ] = new JsonObject { [ "s" ] = "" }, [ "lv" ] = new JsonObject { [ "i" ] = 7 } } } );
+			bob.Receive( "joinedRoom" );
+			run.RealTime( 150 ).Run( "key RightArrow", "wait 15" );		// the player list, on Bob
+			LobbyPlayerList list = UnityEngine.Object.FindObjectsOfType<LobbyPlayerList>( false ).Single();
+			Assert.Equal( 1, list.nbRival );
+			bob.Dispose();		// his room closes: the list empties
+			for ( int i = 0; i < 300 && list.nbRival > 0; i++ ) run.RealTime( 1 );
+			run.Run( "key UpArrow", "wait 15" );
+			Assert.Equal( 0, Engine.errorCount );
+			Assert.Contains( "LobbyMain/Permission/BtnAct", run.Show() );
+		}
+	}
+
+	[Fact]
+	public void RandomBattle_WithNoOpenRoom_ShowsTheMatchingFailure() {
+		using ( GameRun run = EnterLobby( new GameRun() ) )
+		using ( TestServers.Player bob = new TestServers.Player() ) {
+			bob.Send( new JsonObject { [ "op" ] = "create", [ "max" ] = 1, [ "props" ] = new JsonObject {		// listed, but full
+				[ "name" ] = new JsonObject { [ "s" ] = "Bob" }, [ "comment" ] = new JsonObject { [ "s" ] = "" }, [ "lv" ] = new JsonObject { [ "i" ] = 7 } } } );
+			bob.Receive( "joinedRoom" );
+			run.RealTime( 150 );
+			run.Run( "key UpArrow", "wait 15", "key RightArrow", "wait 15", "key Return", "wait 10" );	// Random
+			run.Run( "key LeftArrow", "wait 5", "key Return" ).RealTime( 150 );
+			Assert.Equal( "マッチングに失敗しました。", CmnWindow.GetInstance().m_text.text );
+		}
+	}
+
+	[Fact]
+	public void Exit_AfterTheServerLostTheSession_StillLeavesTheLobby() {
+		using ( GameRun run = EnterLobby( new GameRun() ) ) {
+			ServerBase.m_sessionId = "lost";		// the logout is refused
+			run.Run( "key UpArrow", "wait 15", "key RightArrow", "wait 15", "key RightArrow", "wait 15", "key Return" ).RealTime( 300 );
+			Assert.Contains( "Request Error:not logged in", run.log.ToString() );
+			Assert.Null( GameObject.Find( "LobbyMain" ) );
 		}
 	}
 }

@@ -45,6 +45,12 @@ public class MenuTests
 		using ( GameRun run = Pick( new GameRun().BootMenu(), 1, 0 ) ) {
 			Assert.True( Active( "MenuReplay" ) );
 			Assert.Equal( CmnConfig.BATTLE_MODE.REPLAY, GameRun.config.battleMode );
+
+			Input.Press( KeyCode.RightArrow, 2 );
+			run.Run( "key Return", "wait 60" );		// the stick pushed as decide is pressed, with no replay saved: the return stays chosen
+			Assert.Equal( 0, Engine.errorCount );
+			Assert.False( Active( "MenuReplay" ) );
+			Assert.True( Active( "MenuMainMenu" ) );
 		}
 	}
 

@@ -77,6 +77,11 @@ public class NetworkTests
 			do { input = bob.Receive( "rpc" ); }
 			while ( ( string )input[ "method" ] != "SetInput" || ( ( int )input[ "args" ][ 1 ][ "i" ] & ( int )ActorInput.KEY_STATE.ATK_LEFT ) == 0 );
 			Assert.Equal( 1001, ( int )input[ "viewId" ] );
+			// his jump too: the height goes with the input, as his actor on Bob's side follows it
+			run.Run( "wait 60", "key Z" );
+			for ( int i = 0; i < 20; i++ ) RealTimeFrame( run );
+			do { input = bob.Receive( "rpc" ); }
+			while ( ( string )input[ "method" ] != "SetInput" || ( ( int )input[ "args" ][ 1 ][ "i" ] & ( int )ActorInput.KEY_STATE.IS_HIGH ) == 0 );
 		}
 	}
 
