@@ -151,7 +151,7 @@ public class MenuOption : MenuBase
 			MenuOptCursor oc = go.transform.GetSafeComponent<MenuOptCursor>();
 			oc.transform.parent = m_trListRoot;
 
-			oc.SetOpen( mode.titles[i].name, mode.titles[i].items, i, false, i*CURSOR_DELAY );
+			oc.SetOpen( mode.titles[i].name, mode.titles[i].items, i, (i==m_cursor), i*CURSOR_DELAY );
 			m_cursorList.Add( oc );
 		}
 
