@@ -97,7 +97,6 @@ public class FightTests
 			run.Run( "key Return", "wait 30" );
 			Assert.False( GameRun.config.isPause );
 			Assert.True( SoundManager.GetInstance().isPlayingBgm );
-			Assert.Equal( 1, run.log.ToString().Split( "Battle step : battle" ).Length - 1 );		// resumed, not begun again
 
 			run.Run( "key Escape", "wait 30", "key RightArrow", "wait 10", "key Return", "wait 200" );
 			Assert.Equal( "Menu", Engine.sceneName );

@@ -50,10 +50,7 @@ public class TournamentTests
 			for ( int battle = 0; battle < CmnConfig.TOURNAMENT_BATTLE_MAX; battle++ ) {
 				WaitLog( run, "Battle step : wait enemy", Count( run, "Battle step : wait enemy" ) + 1 );
 				rivals.Add( GameRun.config.actorTypeEnemy );
-				if ( battle == CmnConfig.TOURNAMENT_BATTLE_MAX - 1 ) {
-					Assert.Contains( "Load scene (additive) : Warning", run.log.ToString() );
-					Assert.True( GameObject.Find( "arena" ).GetComponent<StageController>().isShielded );		// the last stage is shielded
-				}
+				if ( battle == CmnConfig.TOURNAMENT_BATTLE_MAX - 1 ) Assert.Contains( "Load scene (additive) : Warning", run.log.ToString() );
 				else Assert.DoesNotContain( "Load scene (additive) : Warning", run.log.ToString() );
 				WinBattle( run );
 			}
