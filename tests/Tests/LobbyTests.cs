@@ -15,6 +15,12 @@ public class LobbyTests
 		if ( name != null ) { GameRun.config.playerSetting.name = name; GameRun.config.Save(); }
 		return run.Run( "wait 90", "key UpArrow", "wait 15", "key UpArrow", "wait 15", "key Return" ).RealTime( 300 );
 	}
+	// Bob, a second player on the relay, opens a room of the given size with his name, comment and level 7
+	static void OpenRoom( TestServers.Player bob, int max, string comment ) {
+		bob.Send( new JsonObject { [ "op" ] = "create", [ "max" ] = max, [ "props" ] = new JsonObject {
+			[ "name" ] = new JsonObject { [ "s" ] = "Bob" }, [ "comment" ] = new JsonObject { [ "s" ] = comment }, [ "lv" ] = new JsonObject { [ "i" ] = 7 } } } );
+		bob.Receive( "joinedRoom" );
+	}
 
 	[Fact]
 	public void NameEntry_ConfirmedNameIsSaved() {
@@ -41,9 +47,7 @@ public class LobbyTests
 	public void RoomOfAnotherPlayer_IsListedWithNameCommentAndLevel() {
 		using ( GameRun run = EnterLobby( new GameRun() ) )
 		using ( TestServers.Player bob = new TestServers.Player() ) {
-			bob.Send( new JsonObject { [ "op" ] = "create", [ "max" ] = 2, [ "props" ] = new JsonObject {
-				[ "name" ] = new JsonObject { [ "s" ] = "Bob" }, [ "comment" ] = new JsonObject { [ "s" ] = "come on" }, [ "lv" ] = new JsonObject { [ "i" ] = 7 } } } );
-			bob.Receive( "joinedRoom" );
+			OpenRoom( bob, 2, "come on" );
 			run.RealTime( 150 );
 			string screen = run.Show();
 			Assert.Contains( "LobbyPlayerFrame(Clone)/Name : label \"[000000]Bob (Lv7)\"", screen );
@@ -143,9 +147,7 @@ public class LobbyTests
 	public void PlayerList_UpJustAfterTheLastRoomCloses_KeepsTheLobbyRunning() {
 		using ( GameRun run = EnterLobby( new GameRun() ) ) {
 			TestServers.Player bob = new TestServers.Player();
-			bob.Send( new JsonObject { [ "op" ] = "create", [ "max" ] = 2, [ "props" ] = new JsonObject {
-				[ "name" ] = new JsonObject { [ "s" ] = "Bob" }, [ "comment" ] = new JsonObject { [ "s" ] = "" }, [ "lv" ] = new JsonObject { [ "i" ] = 7 } } } );
-			bob.Receive( "joinedRoom" );
+			OpenRoom( bob, 2, "" );
 			run.RealTime( 150 ).Run( "key RightArrow", "wait 15" );		// the player list, on Bob
 			LobbyPlayerList list = UnityEngine.Object.FindObjectsOfType<LobbyPlayerList>( false ).Single();
 			Assert.Equal( 1, list.nbRival );
@@ -161,9 +163,7 @@ public class LobbyTests
 	public void RandomBattle_WithNoOpenRoom_ShowsTheMatchingFailure() {
 		using ( GameRun run = EnterLobby( new GameRun() ) )
 		using ( TestServers.Player bob = new TestServers.Player() ) {
-			bob.Send( new JsonObject { [ "op" ] = "create", [ "max" ] = 1, [ "props" ] = new JsonObject {		// listed, but full
-				[ "name" ] = new JsonObject { [ "s" ] = "Bob" }, [ "comment" ] = new JsonObject { [ "s" ] = "" }, [ "lv" ] = new JsonObject { [ "i" ] = 7 } } } );
-			bob.Receive( "joinedRoom" );
+			OpenRoom( bob, 1, "" );		// listed, but full
 			run.RealTime( 150 );
 			run.Run( "key UpArrow", "wait 15", "key RightArrow", "wait 15", "key Return", "wait 10" );	// Random
 			run.Run( "key LeftArrow", "wait 5", "key Return" ).RealTime( 150 );
