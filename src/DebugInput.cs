@@ -4,7 +4,7 @@ public class DebugInput : MonoBehaviour
 {
     private void Start()
     {
-        this.m_input.isSelected = true;
+        m_input.isSelected = true;
     }
 
     private void Update()

@@ -24,22 +24,22 @@ public class DebugInputMove : MonoBehaviour
 
     private void Start()
     {
-        this.m_initialPos = base.transform.localPosition;
+        m_initialPos = transform.localPosition;
     }
 
     private void Update()
     {
         Vector3 vector = Vector3.zero;
-        vector.x = Input.GetAxis("Horizontal") * this.SPEED;
-        vector.z = Input.GetAxis("Vertical") * this.SPEED;
+        vector.x = Input.GetAxis("Horizontal") * SPEED;
+        vector.z = Input.GetAxis("Vertical") * SPEED;
         if (CmnInput.GetButtonDown(CmnInput.BUTTON.DECIDE))
         {
-            vector.y = this.SPEED;
+            vector.y = SPEED;
         }
-        base.transform.Translate(vector.x, vector.y, vector.z);
+        transform.Translate(vector.x, vector.y, vector.z);
         if (Input.GetKeyDown(KeyCode.R))
         {
-            base.transform.localPosition = this.m_initialPos;
+            transform.localPosition = m_initialPos;
         }
     }
 

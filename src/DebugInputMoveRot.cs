@@ -19,21 +19,17 @@ public class DebugInputMoveRot : MonoBehaviour
 
     private void Start()
     {
-        this.m_initialPos = base.transform.localPosition;
+        m_initialPos = transform.localPosition;
     }
 
     private void Update()
     {
-        Vector3 vector;
-        vector.x = 0f;
-        vector.y = 0f;
-        vector.z = Input.GetAxis("Vertical") * this.MOV_SPEED;
-        base.transform.Translate(vector.x, vector.y, vector.z);
-        base.transform.Rotate(0f, Input.GetAxis("Horizontal") * this.ROT_SPEED, 0f);
+        transform.Translate(0f, 0f, Input.GetAxis("Vertical") * MOV_SPEED);
+        transform.Rotate(0f, Input.GetAxis("Horizontal") * ROT_SPEED, 0f);
         if (Input.GetKeyDown(KeyCode.R))
         {
-            base.transform.localPosition = this.m_initialPos;
-            base.transform.eulerAngles = Vector3.zero;
+            transform.localPosition = m_initialPos;
+            transform.eulerAngles = Vector3.zero;
         }
     }
 

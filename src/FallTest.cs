@@ -23,6 +23,6 @@ public class FallTest : MonoBehaviour
 
     private void Update()
     {
-        base.transform.Translate(0f, -0.1f, 0f);
+        transform.Translate(0f, -0.1f, 0f);
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class LaunchDebug : MonoBehaviour
@@ -11,15 +10,15 @@ public class LaunchDebug : MonoBehaviour
     {
         if (Input.anyKeyDown)
         {
-            BulletSpec.Spec bulletSpec = Singleton<CmnSpec>.GetInstance().GetBulletSpec(this.m_type);
-            GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.m_bulletPrefab);
-            BulletController safeComponent = gameObject.GetSafeComponent<BulletController>();
-            safeComponent.Initialize(0, this.m_type, null, base.transform, base.transform);
-            gameObject.transform.parent = base.transform;
-            gameObject.SetActive(true);
+            BulletSpec.Spec bulletSpec = Singleton<CmnSpec>.GetInstance().GetBulletSpec(m_type);
+            GameObject goBullet = Instantiate(m_bulletPrefab);
+            BulletController bullet = goBullet.GetSafeComponent<BulletController>();
+            bullet.Initialize(0, m_type, null, transform, transform);
+            goBullet.transform.parent = transform;
+            goBullet.SetActive(true);
             if (bulletSpec.isClosed)
             {
-                gameObject.transform.parent = base.transform;
+                goBullet.transform.parent = transform;
             }
         }
     }

@@ -23,8 +23,8 @@ public class MenuLogo : MenuBase {
 	}
 	
 	void Awake(){
-		m_goLogo = base.transform.SafeFind( "Logo" ).gameObject;
-		m_goBg   = base.transform.SafeFind( "Bg" ).gameObject;
+		m_goLogo = transform.SafeFind( "Logo" ).gameObject;
+		m_goBg   = transform.SafeFind( "Bg" ).gameObject;
 		m_goLogo.SetActive( false );
 		m_goBg.SetActive( false );
 	}

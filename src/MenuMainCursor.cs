@@ -55,13 +55,13 @@ public class MenuMainCursor : MenuBase {
 	// Awake.
 	//-------------------------------------------------
 	void Awake(){
-		m_goEffRoot = base.transform.SafeFind( "MenuMainEffActive" ).gameObject;
+		m_goEffRoot = transform.SafeFind( "MenuMainEffActive" ).gameObject;
 		m_goEffRoot.SetActive(false);
 		m_trEff1    = m_goEffRoot.transform.SafeFind( "EffActive1" );
 		m_trEff2    = m_goEffRoot.transform.SafeFind( "EffActive2" );
 		m_trEff3    = m_goEffRoot.transform.SafeFind( "EffActive3" );
 		
-		m_goEffSub  = base.transform.SafeFind( "MenuMainSubEff" ).gameObject;
+		m_goEffSub  = transform.SafeFind( "MenuMainSubEff" ).gameObject;
 		m_goEffSub.SetActive( false );
 	}
 	

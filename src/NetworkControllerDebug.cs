@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 public class NetworkControllerDebug : CmnBase
@@ -12,19 +13,19 @@ public class NetworkControllerDebug : CmnBase
 
     public void OnServerInitialized()
     {
-        this.m_isConnected = true;
-        Network.Instantiate(this.m_prefab, new Vector3(float.Parse(this.m_posX, System.Globalization.CultureInfo.InvariantCulture), 0f, float.Parse(this.m_posZ, System.Globalization.CultureInfo.InvariantCulture)), base.transform.rotation, 1);
+        m_isConnected = true;
+        Network.Instantiate(m_prefab, new Vector3(float.Parse(m_posX, CultureInfo.InvariantCulture), 0f, float.Parse(m_posZ, CultureInfo.InvariantCulture)), transform.rotation, 1);
     }
 
     public void OnConnectedToServer()
     {
-        this.m_isConnected = true;
-        Network.Instantiate(this.m_prefab, new Vector3(float.Parse(this.m_posX, System.Globalization.CultureInfo.InvariantCulture), 0f, float.Parse(this.m_posZ, System.Globalization.CultureInfo.InvariantCulture)), base.transform.rotation, 1);
+        m_isConnected = true;
+        Network.Instantiate(m_prefab, new Vector3(float.Parse(m_posX, CultureInfo.InvariantCulture), 0f, float.Parse(m_posZ, CultureInfo.InvariantCulture)), transform.rotation, 1);
     }
 
     public void OnDisconnectedFromServer()
     {
-        this.m_isConnected = false;
+        m_isConnected = false;
     }
 
     public void OnPlayerDisconnected(NetworkPlayer pl)
@@ -34,21 +35,21 @@ public class NetworkControllerDebug : CmnBase
 
     public void OnGUI()
     {
-        if (this.m_isConnected)
+        if (m_isConnected)
         {
             return;
         }
-        this.m_hostIpAddr = GUI.TextField(new Rect(10f, 10f, 90f, 20f), this.m_hostIpAddr);
-        this.m_port = GUI.TextField(new Rect(10f, 40f, 90f, 20f), this.m_port);
-        this.m_posX = GUI.TextField(new Rect(10f, 120f, 40f, 20f), this.m_posX);
-        this.m_posZ = GUI.TextField(new Rect(60f, 120f, 40f, 20f), this.m_posZ);
+        m_hostIpAddr = GUI.TextField(new Rect(10f, 10f, 90f, 20f), m_hostIpAddr);
+        m_port = GUI.TextField(new Rect(10f, 40f, 90f, 20f), m_port);
+        m_posX = GUI.TextField(new Rect(10f, 120f, 40f, 20f), m_posX);
+        m_posZ = GUI.TextField(new Rect(60f, 120f, 40f, 20f), m_posZ);
         if (GUI.Button(new Rect(10f, 150f, 90f, 20f), "host"))
         {
-            Network.InitializeServer(1, int.Parse(this.m_port), false);
+            Network.InitializeServer(1, int.Parse(m_port), false);
         }
         if (GUI.Button(new Rect(10f, 180f, 90f, 20f), "Connect"))
         {
-            Network.Connect(this.m_hostIpAddr, int.Parse(this.m_port));
+            Network.Connect(m_hostIpAddr, int.Parse(m_port));
         }
     }
 

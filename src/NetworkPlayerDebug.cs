@@ -8,16 +8,16 @@ public class NetworkPlayerDebug : CmnBase
 
     private void Update()
     {
-        if (base.GetComponent<NetworkView>().isMine)
+        if (GetComponent<NetworkView>().isMine)
         {
-            float num = 0.5f;
-            Vector3 zero = Vector3.zero;
-            zero.x = Input.GetAxis("Horizontal") * CmnBase.GetDeltaTime() * num;
-            zero.z = Input.GetAxis("Vertical") * CmnBase.GetDeltaTime() * num;
-            base.transform.localPosition += zero;
+            float MOVE_SPEED = 0.5f;
+            Vector3 move = Vector3.zero;
+            move.x = Input.GetAxis("Horizontal") * CmnBase.GetDeltaTime() * MOVE_SPEED;
+            move.z = Input.GetAxis("Vertical") * CmnBase.GetDeltaTime() * MOVE_SPEED;
+            transform.localPosition += move;
             if (Input.GetButtonDown("Fire1"))
             {
-                this.m_hp -= 3;
+                m_hp -= 3;
             }
         }
     }
@@ -26,14 +26,14 @@ public class NetworkPlayerDebug : CmnBase
     {
         if (stream.isWriting)
         {
-            int num = this.m_hp;
-            stream.Serialize(ref num);
+            int hp = m_hp;
+            stream.Serialize(ref hp);
         }
         else
         {
             int hp = 0;
             stream.Serialize(ref hp);
-            this.m_hp = hp;
+            m_hp = hp;
         }
     }
 

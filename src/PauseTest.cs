@@ -10,8 +10,8 @@ public class PauseTest : MonoBehaviour
     {
         if (Input.anyKeyDown)
         {
-            CmnConfig instance = MonoSingleton<CmnConfig>.GetInstance();
-            instance.isPause = !instance.isPause;
+            CmnConfig config = MonoSingleton<CmnConfig>.GetInstance();
+            config.isPause = !config.isPause;
         }
         if (MonoSingleton<CmnConfig>.GetInstance().isPause)
         {
