@@ -1,11 +1,5 @@
-using UnityEngine;
-
 public class SoundLauraTbl
 {
-	public SoundLauraTbl()
-	{
-	}
-
 	public static readonly string[]	title =								new string[]
 	{
 		"Sound/VoiceMenu/LauraTitleCall"

@@ -1,11 +1,5 @@
-using UnityEngine;
-
 public class SoundLingyinTbl
 {
-	public SoundLingyinTbl()
-	{
-	}
-
 	public static readonly string[]	title =								new string[]
 	{
 		"Sound/VoiceMenu/LingyinTitleCall"

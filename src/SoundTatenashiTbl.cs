@@ -1,11 +1,5 @@
-using UnityEngine;
-
 public class SoundTatenashiTbl
 {
-	public SoundTatenashiTbl()
-	{
-	}
-
 	public static readonly string[]	title =								new string[]
 	{
 		"Sound/VoiceCharaSel/TatenashiTitleCall"
