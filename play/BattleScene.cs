@@ -1,5 +1,5 @@
-// The Battle scene (SCENES.md §1.2) and the scenes it loads: CharaSelect, Versus, Warning, the stages, Switch and
-// Ending (§1.4-1.9). Clips are given short lengths so that the flow's waits pass as in the game.
+// The Battle scene and the scenes it loads: CharaSelect, Versus, Warning, the stages, Switch and
+// Ending. Clips are given short lengths so that the flow's waits pass as in the game.
 using System.Collections.Generic;
 using UnityEngine;
 using static Build;

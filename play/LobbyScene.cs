@@ -1,4 +1,4 @@
-// The Lobby scene (SCENES.md §1.3), loaded additively in network mode, and its two prefabs.
+// The Lobby scene, loaded additively in network mode, and its two prefabs.
 using System.Collections.Generic;
 using UnityEngine;
 using static Build;

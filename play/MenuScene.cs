@@ -1,4 +1,4 @@
-// The Menu scene (SCENES.md §1.1) and the common window (§1.0), built as Unity would load them.
+// The Menu scene and the common window, built as Unity would load them.
 using UnityEngine;
 using static Build;
 

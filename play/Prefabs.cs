@@ -1,4 +1,4 @@
-// Prefabs that the battle loads by path (SCENES.md §3): the actor base, a placeholder model of each actor with
+// Prefabs that the battle loads by path: the actor base, a placeholder model of each actor with
 // every clip its spec names, bullets, flashes and charges, and the effects. Blank art: objects, components, clips.
 using System.Collections.Generic;
 using UnityEngine;
@@ -40,7 +40,7 @@ public static class Prefabs
 		}
 	}
 
-	/// <summary>ActorBase (§3.8): the scripts wired on the root, the hit collider tagged Actor as a direct child</summary>
+	/// <summary>ActorBase: the scripts wired on the root, the hit collider tagged Actor as a direct child</summary>
 	public static GameObject ActorBase() {
 		GameObject root = Go( "ActorBasePrefab" );
 		root.tag = "Player";
