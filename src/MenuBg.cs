@@ -22,9 +22,9 @@ public class MenuBg : CmnBase
 	/*===================================================================*/
 
 	private void Awake() {
-		int num = Random.Range( 0, MenuCharaTbl.Tbl.Length );
-		m_chara.SetTex( MenuCharaTbl.Tbl[ num ].tex );
-		m_iconTex.mainTexture = Resources.Load<Texture>( "Textures/Menu/" + MenuCharaTbl.Tbl[ num ].logo );
+		int chara = Random.Range( 0, MenuCharaTbl.Tbl.Length );
+		m_chara.SetTex( MenuCharaTbl.Tbl[ chara ].tex );
+		m_iconTex.mainTexture = Resources.Load<Texture>( "Textures/Menu/" + MenuCharaTbl.Tbl[ chara ].logo );
 	}
 
 	private void OnDisable() {
